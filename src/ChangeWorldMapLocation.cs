@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.Audio;
+using WorldMap;
+
+public class ChangeWorldMapLocation : MonoBehaviour
+{
+    public bool Locked = false;
+    public WorldMap.eLocation Location;
+
+    public void OnMouseDown()
+    {
+    }
+
+    public void OnMouseUp()
+    {
+        // A locked location ignores taps.
+        if (!Locked)
+            GameManager.Instance.GoToWorldMapLocation(this.Location);
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Slides the fork sprite along a fixed direction by the wheel body's distance from its start
+/// position, in main-body space.
+/// </summary>
+public class FakeVisuals_SuspFront : MonoBehaviour
+{
+    private void Start()
+    {
+        this.SliderJoint = this.RigidBody.GetComponent<SliderJoint2D>();
+        Quaternion quaternion = Quaternion.Euler(0f, 0f, this.SuspensionAngle);
+        Matrix4x4 matrix4x = Matrix4x4.TRS(Vector3.zero, quaternion, Vector3.one);
+        // With the default 115 degrees, -right rotated gives roughly (0.42, -0.91), angled down
+        // and forward.
+        this.mParentCoordsSupensionDir = matrix4x.MultiplyVector(-Vector3.right);
+        this.mParentCoordsSupensionDir.Normalize();
+        this.mOriginalLocalPos = this.MainBikeBody.transform.worldToLocalMatrix.MultiplyPoint(this.RigidBody.transform.position);
+    }
+    private void Update()
+    {
+        Vector3 a = this.MainBikeBody.transform.worldToLocalMatrix.MultiplyPoint(this.RigidBody.transform.position);
+        // Only the distance is used, never the direction, so the offset is always zero or negative
+        // and is clamped to MinSuspLen..MaxSuspLen. With the defaults any real movement clamps to
+        // 0.01.
+        float d = -(a - this.mOriginalLocalPos).magnitude;
+        d = Mathf.Min(MaxSuspLen, Mathf.Max(MinSuspLen, d));
+        Vector3 localPosition;
+        localPosition = this.mOriginalLocalPos + this.mParentCoordsSupensionDir * d;
+        base.transform.localPosition = localPosition;
+    }
+    public Rigidbody2D RigidBody;
+    public Rigidbody2D MainBikeBody;
+    private SliderJoint2D SliderJoint;
+    public float MaxSuspLen = 1f;
+    public float MinSuspLen = 0.01f;
+    public float SuspensionAngle = 115f;
+    private Vector3 mParentCoordsSupensionDir;
+    private Vector3 mOriginalLocalPos;
+}
