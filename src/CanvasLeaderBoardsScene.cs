@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using UnityEngine.SceneManagement;
-using WorldMap;
 
 /// <summary>
 /// Leaderboard screen: browses per-track boards one at a time and shows the championship board

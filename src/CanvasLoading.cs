@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
 using UnityEngine.UI;
-using WorldMap;
 
 /// <summary>
 /// Loading overlay with a spinning fill image; prevents overlapping scene loads.

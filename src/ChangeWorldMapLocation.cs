@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Audio;
-using WorldMap;
 
 public class ChangeWorldMapLocation : MonoBehaviour
 {

@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
-using UnityEngine.SocialPlatforms.GameCenter;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.OurUtils;
-using GooglePlayGames.BasicApi.SavedGame;
 using GooglePlayGames.BasicApi.Multiplayer;
 
 using System;

@@ -1,0 +1,72 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace Host
+{
+	/// <summary>Small helpers the scene and prefab builders share to make objects, labels and wired controls.</summary>
+	public static class Build
+	{
+		public static GameObject Object(string pName, Transform pParent, params Type[] pComponents)
+		{
+			GameObject lObject = new GameObject(pName, pComponents);
+			if (pParent != null)
+			{
+				lObject.transform.SetParent(pParent, false);
+			}
+			return lObject;
+		}
+
+		public static GameObject Object(string pName, GameObject pParent, params Type[] pComponents)
+		{
+			return Object(pName, pParent == null ? null : pParent.transform, pComponents);
+		}
+
+		public static GameObject At(GameObject pObject, float pX, float pY)
+		{
+			pObject.transform.position = new Vector3(pX, pY, 0f);
+			return pObject;
+		}
+
+		public static Text Label(GameObject pParent, string pName, string pText, LocalizedStringCollection.eStringID pStringID = LocalizedStringCollection.eStringID.None)
+		{
+			GameObject lObject = Object(pName, pParent, typeof(RectTransform));
+			Text lText = lObject.AddComponent<Text>();
+			lText.text = pText;
+			if (pStringID != LocalizedStringCollection.eStringID.None)
+			{
+				lObject.AddComponent<LocalizedString>().StringID = pStringID;
+			}
+			return lText;
+		}
+
+		public static Button Button(GameObject pParent, string pName, UnityAction pHandler, string pLabel = null, LocalizedStringCollection.eStringID pStringID = LocalizedStringCollection.eStringID.None)
+		{
+			GameObject lObject = Object(pName, pParent, typeof(RectTransform));
+			lObject.AddComponent<Image>();
+			Button lButton = lObject.AddComponent<Button>();
+			if (pHandler != null)
+			{
+				lButton.onClick.AddListener(pHandler);
+			}
+			if (pLabel != null)
+			{
+				Label(lObject, "Text", pLabel, pStringID);
+			}
+			return lButton;
+		}
+
+		public static Image Image(GameObject pParent, string pName)
+		{
+			return Object(pName, pParent, typeof(RectTransform)).AddComponent<Image>();
+		}
+
+		public static Camera Camera(string pName = "Main Camera")
+		{
+			GameObject lObject = new GameObject(pName);
+			lObject.tag = "MainCamera";
+			return lObject.AddComponent<Camera>();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+public enum GameState
+{
+	INTRO,
+	MAIN_MENU,
+	OPTIONS,
+	LEADERBOARDS,
+	WORLDMAP,
+	PLAYERSETUP,
+	GAME,
+	CREDITS,
+	HELP
+}

@@ -1,0 +1,10 @@
+public enum eSurfaceType
+{
+	None,
+	Rubber,
+	Leaves,
+	Mud,
+	Snow,
+	Cement,
+	Sand
+}

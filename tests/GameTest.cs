@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Reflection;
+using GooglePlayGames;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>Gives each test its own data folder and a fresh engine, sign-in stand-in and game state.</summary>
+	public abstract class GameTest : IDisposable
+	{
+		protected readonly string mDataPath;
+
+		protected GameTest()
+		{
+			mDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(mDataPath);
+			Application.persistentDataPath = mDataPath;
+			PlayGamesPlatform.Reset();
+			GooglePlayWrapper.mPlatform = null;
+			SetStatic(typeof(UserSettings), "mSettingsLoaded", false);
+			GameManager.Instance.OnApplicationQuit();
+			Engine.Reset();
+		}
+
+		protected static void SetStatic(Type pType, string pField, object pValue)
+		{
+			pType.GetField(pField, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, pValue);
+		}
+
+		protected Session StartGame()
+		{
+			Session lSession = new Session(TextWriter.Null);
+			lSession.Start();
+			return lSession;
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(mDataPath, true);
+		}
+	}
+}
