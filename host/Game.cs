@@ -15,20 +15,23 @@ namespace Host
 			SceneManager.ClearBuildList();
 			SceneManager.RegisterScene("000_Intro", MenuScenes.Intro);
 			SceneManager.RegisterScene("000_MainMenuFinal", MenuScenes.MainMenu);
-			SceneManager.RegisterScene("000_OptionsMenu", () => { });
-			SceneManager.RegisterScene("000_LeaderBoards", () => { });
-			SceneManager.RegisterScene("000_MenuWorldMap", () => { });
-			SceneManager.RegisterScene("00_PlayerSetup_0", () => { });
+			SceneManager.RegisterScene("000_OptionsMenu", SettingsScenes.Options);
+			SceneManager.RegisterScene("000_LeaderBoards", SettingsScenes.LeaderBoards);
+			SceneManager.RegisterScene("000_MenuWorldMap", LevelScenes.WorldMap);
+			SceneManager.RegisterScene("00_PlayerSetup_0", LevelScenes.PlayerSetup);
 			foreach (string lLocation in Locations)
 			{
 				for (int lRound = 0; lRound < 3; lRound++)
 				{
-					SceneManager.RegisterScene(lLocation + "_" + lRound, () => { });
+					SceneManager.RegisterScene(lLocation + "_" + lRound, LevelScenes.Round);
 				}
 			}
 
 			Resources.Clear();
+			Animator.ClearClips();
 			Resources.RegisterPrefab("UIPreFABs/CanvasLoading_Prefab", CanvasLoadingPrefab);
+			PlayerPrefab.Register();
+			UiPrefabs.Register();
 		}
 
 		private static GameObject CanvasLoadingPrefab()

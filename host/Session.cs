@@ -154,6 +154,48 @@ namespace Host
 					Input.SetKey(lKey, false);
 					Engine.RunFrame(FrameTime);
 					break;
+				case "toggle":
+					Toggle lToggle = FindComponent<Toggle>(pWords[1]);
+					lToggle.isOn = pWords.Length > 2 ? pWords[2] == "on" : !lToggle.isOn;
+					Engine.RunFrame(FrameTime);
+					break;
+				case "select":
+					FindComponent<Dropdown>(pWords[1]).value = int.Parse(pWords[2], CultureInfo.InvariantCulture);
+					Engine.RunFrame(FrameTime);
+					break;
+				case "press":
+					Press(pWords[1], pWords.Length > 2 ? Number(pWords[2]) : 1f);
+					Engine.RunFrame(FrameTime);
+					break;
+				case "release":
+					Release(pWords[1]);
+					Engine.RunFrame(FrameTime);
+					break;
+				case "tap":
+					Tap(pWords[1]);
+					break;
+				case "touch":
+					SetTouch("touch", pWords[1] == "off" ? (Vector2?)null : new Vector2(Number(pWords[1]), Number(pWords[2])));
+					break;
+				case "mouse":
+					Input.mousePosition = new Vector3(Number(pWords[1]), Number(pWords[2]), 0f);
+					Input.SetMouseButton(0, pWords.Length > 3 && pWords[3] == "down");
+					break;
+				case "axis":
+					Input.SetAxis(pWords[1], Number(pWords[2]));
+					break;
+				case "button":
+					Input.SetButton(pWords[1], pWords[2] == "down");
+					Engine.RunFrame(FrameTime);
+					break;
+				case "move":
+					Move(Number(pWords[1]), Number(pWords[2]), pWords.Length > 3 ? Number(pWords[3]) : (float?)null);
+					Engine.RunFrame(FrameTime);
+					break;
+				case "hit":
+					Hit(pWords[1], Number(pWords[2]));
+					Engine.RunFrame(FrameTime);
+					break;
 				case "signin":
 					PlayGamesPlatform.SignInEnabled = pWords[1] == "on";
 					break;
@@ -162,6 +204,105 @@ namespace Host
 					break;
 				default:
 					throw new ArgumentException("unknown command '" + pCommand + "'");
+			}
+		}
+
+		private readonly Dictionary<string, Touch> mTouches = new Dictionary<string, Touch>();
+
+		private void SetTouch(string pOwner, Vector2? pPosition)
+		{
+			mTouches.Remove(pOwner);
+			if (pPosition.HasValue)
+			{
+				mTouches[pOwner] = new Touch { fingerId = mTouches.Count, position = pPosition.Value, phase = TouchPhase.Stationary };
+			}
+			Input.touches = new List<Touch>(mTouches.Values).ToArray();
+		}
+
+		/// <summary>Holds a finger on a touch control: a button goes down, a slider is touched at the fraction of its width.</summary>
+		private void Press(string pName, float pFraction)
+		{
+			GameObject lObject = Find(pName);
+			if (lObject == null)
+			{
+				throw new ArgumentException("nothing named '" + pName + "' is on screen");
+			}
+			TouchInputButton lButton = lObject.GetComponent<TouchInputButton>();
+			if (lButton != null)
+			{
+				lButton.TouchInput_PointerDown();
+				return;
+			}
+			Vector3[] lCorners = new Vector3[4];
+			((RectTransform)lObject.transform).GetWorldCorners(lCorners);
+			SetTouch(pName, new Vector2(Mathf.Lerp(lCorners[0].x, lCorners[2].x, pFraction), (lCorners[0].y + lCorners[2].y) / 2f));
+		}
+
+		private void Release(string pName)
+		{
+			GameObject lObject = Find(pName);
+			TouchInputButton lButton = lObject == null ? null : lObject.GetComponent<TouchInputButton>();
+			if (lButton != null)
+			{
+				lButton.TouchInput_PointerUp();
+			}
+			SetTouch(pName, null);
+		}
+
+		/// <summary>A tap on a world object: the engine's OnMouseDown, then OnMouseUp.</summary>
+		private void Tap(string pName)
+		{
+			GameObject lObject = Find(pName);
+			if (lObject == null)
+			{
+				throw new ArgumentException("nothing named '" + pName + "' is on screen");
+			}
+			foreach (MonoBehaviour lBehaviour in lObject.GetComponents<MonoBehaviour>())
+			{
+				Engine.SendEvent(lBehaviour, "OnMouseDown");
+			}
+			Engine.RunFrame(FrameTime);
+			foreach (MonoBehaviour lBehaviour in lObject.GetComponents<MonoBehaviour>())
+			{
+				Engine.SendEvent(lBehaviour, "OnMouseUp");
+			}
+			Engine.RunFrame(FrameTime);
+		}
+
+		/// <summary>Carries the whole player where the physics would put it: the bike to x y, turned to the angle.</summary>
+		public static void Move(float pX, float pY, float? pAngle)
+		{
+			BikeScript lBike = GameManager.Instance.Bike;
+			if (lBike == null || GameManager.Instance.Player == null || !GameManager.Instance.Player.activeInHierarchy)
+			{
+				throw new ArgumentException("there is no player to move");
+			}
+			Vector3 lPivot = lBike.transform.position;
+			Quaternion lTurn = Quaternion.identity;
+			if (pAngle.HasValue)
+			{
+				lTurn = Quaternion.Euler(0f, 0f, Mathf.DeltaAngle(lBike.transform.eulerAngles.z, pAngle.Value));
+			}
+			Vector3 lTarget = new Vector3(pX, pY, lPivot.z);
+			foreach (Transform lPart in GameManager.Instance.Player.transform)
+			{
+				lPart.position = lTarget + lTurn * (lPart.position - lPivot);
+				lPart.rotation = lTurn * lPart.rotation;
+			}
+		}
+
+		/// <summary>A hit on a body part at the given relative speed, as the physics would deliver it.</summary>
+		private static void Hit(string pName, float pSpeed)
+		{
+			GameObject lObject = Find(pName);
+			if (lObject == null)
+			{
+				throw new ArgumentException("nothing named '" + pName + "' is on screen");
+			}
+			Collision2D lCollision = new Collision2D(null, new Vector2(0f, pSpeed));
+			foreach (MonoBehaviour lBehaviour in lObject.GetComponents<MonoBehaviour>())
+			{
+				Engine.SendEvent(lBehaviour, "OnCollisionEnter2D", lCollision);
 			}
 		}
 
