@@ -145,7 +145,7 @@ namespace Host
 					{
 						throw new ArgumentException("'" + pWords[1] + "' cannot be clicked now");
 					}
-					Engine.RunFrame(FrameTime);
+					Wait(2 * FrameTime);
 					break;
 				case "key":
 					KeyCode lKey = (KeyCode)Enum.Parse(typeof(KeyCode), pWords[1], true);

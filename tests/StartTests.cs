@@ -39,11 +39,11 @@ namespace Tests
 			lSession.Execute("click ButtonFollowUs");
 			Assert.Equal(DateTime.Today, UserProgress.LikedFacebookPageDate);
 
-			lSession.Execute("click ButtonQuit");
-			Assert.True(lSession.Finished);
-
 			lSession.Execute("click ButtonOptions");
 			Assert.Equal("000_OptionsMenu", SceneManager.GetActiveScene().name);
+			lSession.Execute("click ButtonMainMenu");
+			lSession.Execute("click ButtonQuit");
+			Assert.True(lSession.Finished);
 			Assert.Empty(Engine.Exceptions);
 		}
 

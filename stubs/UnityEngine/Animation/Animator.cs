@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class Animator : Behaviour, IEngineTick
+	public sealed class Animator : Behaviour, IEngineTick, IEngineEnable
 	{
 		private static readonly Dictionary<string, AnimationClip> sClips = new Dictionary<string, AnimationClip>();
 
@@ -16,8 +16,6 @@ namespace UnityEngine
 		private float mTime;
 		private bool mFresh;
 		private int mPlayCount;
-		private int mPlayFrame = -1;
-		private int mLastTickFrame = -1;
 
 		public float speed = 1f;
 		public AnimatorUpdateMode updateMode = AnimatorUpdateMode.Normal;
@@ -120,7 +118,6 @@ namespace UnityEngine
 				pNormalizedTime = 0f;
 			}
 			EnterState(pStateName, pNormalizedTime);
-			mPlayFrame = Time.frameCount;
 		}
 
 		public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int pLayer)
@@ -150,13 +147,13 @@ namespace UnityEngine
 			mFresh = true;
 		}
 
+		void IEngineEnable.EngineEnable()
+		{
+			EnterState(DefaultState, 0f);
+		}
+
 		void IEngineTick.EngineTick()
 		{
-			if (mLastTickFrame < Time.frameCount - 1 && mPlayFrame <= mLastTickFrame)
-			{
-				EnterState(DefaultState, 0f);
-			}
-			mLastTickFrame = Time.frameCount;
 			if (!enabled || mState == null)
 			{
 				return;

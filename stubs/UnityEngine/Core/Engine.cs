@@ -13,6 +13,11 @@ namespace UnityEngine
 		void EngineTick();
 	}
 
+	internal interface IEngineEnable
+	{
+		void EngineEnable();
+	}
+
 	public static class Engine
 	{
 		private class PendingInvoke
@@ -282,6 +287,13 @@ namespace UnityEngine
 			if (sBuildDepth > 0 || !pObject.activeInHierarchy)
 			{
 				return;
+			}
+			foreach (Component lComponent in pObject.mComponents.ToArray())
+			{
+				if (lComponent is IEngineEnable)
+				{
+					((IEngineEnable)lComponent).EngineEnable();
+				}
 			}
 			foreach (Component lComponent in pObject.mComponents.ToArray())
 			{
