@@ -312,15 +312,14 @@ namespace Host
 			StringBuilder lScreen = new StringBuilder();
 			lScreen.AppendLine("[" + SceneManager.GetActiveScene().name + "]");
 			List<string> lButtons = new List<string>();
+			List<Text> lTexts = new List<Text>();
 			foreach (GameObject lRoot in Engine.RootObjects())
 			{
 				foreach (Text lText in lRoot.GetComponentsInChildren<Text>())
 				{
 					if (lText.enabled && !string.IsNullOrEmpty(lText.text))
 					{
-						GameObject lObject = lText.gameObject;
-						string lName = (lObject.name == "Text" && lObject.transform.parent != null) ? lObject.transform.parent.name : lObject.name;
-						lScreen.AppendLine("  " + lName + ": " + lText.text.Replace("\n", " / "));
+						lTexts.Add(lText);
 					}
 				}
 				foreach (Button lButton in lRoot.GetComponentsInChildren<Button>())
@@ -330,6 +329,16 @@ namespace Host
 						lButtons.Add(lButton.name);
 					}
 				}
+			}
+			List<string> lNames = lTexts.ConvertAll(pText => pText.name == "Text" ? pText.transform.parent.name : pText.name);
+			for (int i = 0; i < lTexts.Count; i++)
+			{
+				string lName = lNames[i];
+				if (lNames.FindAll(pName => pName == lName).Count > 1 && lTexts[i].name != "Text")
+				{
+					lName = lTexts[i].transform.parent.name + "/" + lName;
+				}
+				lScreen.AppendLine("  " + lName + ": " + lTexts[i].text.Replace("\n", " / "));
 			}
 			if (lButtons.Count > 0)
 			{

@@ -39,6 +39,16 @@ namespace Tests
 			return lSession;
 		}
 
+		/// <summary>Starts the game, goes to the main menu, loads a round as the world map would and waits for green.</summary>
+		protected Session StartRound(string pScene = "08_Iguazu_0")
+		{
+			Session lSession = StartGame();
+			lSession.Wait(4f);
+			GameManager.Instance.LoadScene(pScene);
+			lSession.Wait(5f);
+			return lSession;
+		}
+
 		public void Dispose()
 		{
 			Directory.Delete(mDataPath, true);
