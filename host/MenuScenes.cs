@@ -25,7 +25,7 @@ namespace Host
 			Build.Object("DebugReportScoreInputField", lCanvas, typeof(RectTransform), typeof(InputField));
 			Build.Label(lCanvas, "DebugReportScoreResult", "");
 			GameObject lNotLoggedIn = Build.Object("PanelUserNotLoggedIn", lCanvas, typeof(RectTransform));
-			lMenu.mUserSignInGameObj = Build.Button(lNotLoggedIn, "ButtonSignIn", lMenu.TryToSignIn, "Sign in").gameObject;
+			lMenu.mUserSignInGameObj = Build.Button(lNotLoggedIn, "ButtonSignIn", lMenu.TryToSignIn, "Sign In...", LocalizedStringCollection.eStringID.ID_SIGN_IN_NONCAPITAL).gameObject;
 
 			lMenu.mButtonPlayGameObj = Build.Button(lCanvas, "ButtonPlay", lMenu.StartGame, "PLAY", LocalizedStringCollection.eStringID.ID_PLAY).gameObject;
 			Build.Button(lCanvas, "ButtonOptions", lMenu.ShowOptions, "OPTIONS", LocalizedStringCollection.eStringID.ID_OPTIONS);

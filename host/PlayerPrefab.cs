@@ -177,12 +177,14 @@ namespace Host
 		{
 			pPart.AddComponent<SpriteRenderer>().sprite = Resources.LoadAll<Sprite>("Bikes/" + sBikeSheets[0])[(int)pSprite];
 			pPart.AddComponent<BikeTextureChanger>().mBike = pBike;
+			pPart.AddComponent<AdaptToSceneLighting>();
 		}
 
 		private static void RiderSkin(GameObject pPart, Rider pRider, eRiderSprite pSprite)
 		{
 			pPart.AddComponent<SpriteRenderer>().sprite = Resources.LoadAll<Sprite>("Riders/" + sRiderSheets[0])[(int)pSprite];
 			pPart.AddComponent<RiderTextureChanger>().mRider = pRider;
+			pPart.AddComponent<AdaptToSceneLighting>();
 		}
 
 		/// <summary>A rider body part hinged to pJointBody at its own origin.</summary>

@@ -196,6 +196,13 @@ namespace Host
 					Hit(pWords[1], Number(pWords[2]));
 					Engine.RunFrame(FrameTime);
 					break;
+				case "gamepads":
+					string lNames = string.Join(" ", pWords, 1, pWords.Length - 1);
+					Input.JoystickNames = Array.ConvertAll(lNames.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries), pName => pName.Trim());
+					break;
+				case "tilt":
+					Input.acceleration = new Vector3(Number(pWords[1]), 0f, 0f);
+					break;
 				case "signin":
 					PlayGamesPlatform.SignInEnabled = pWords[1] == "on";
 					break;

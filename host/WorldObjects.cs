@@ -41,6 +41,8 @@ namespace Host
 		public const float RamaX = 680f;
 		public const float MedalsX = 690f;
 		public const float WalkingPlayerX = 700f;
+		public const float FixedTimeStep = 0.01f;
+		public const float ZipLineLength = 20f;
 
 		public static void Build()
 		{
@@ -52,13 +54,13 @@ namespace Host
 			Balancin();
 			Pendulum();
 			RotatingPlatform();
-			Root("BirdPatrol", BirdX, 6f, typeof(SpriteRenderer)).AddComponent<BirdPatrol>().Speed = 2f;
+			Root("BirdPatrol", BirdX, 6f, typeof(SpriteRenderer)).AddComponent<BirdPatrol>().Speed = 5f;
 			Root("WindForce", WindX, 3f, typeof(Rigidbody2D), typeof(WindForce));
 			Loop();
 			Bocadillo();
 			CameraZone();
 			Zone(Root("BikeAngularDragReducer", AngularDragReducerX, 0f, typeof(BikeAngularDragReducer)), 0f, 4f);
-			Zone(Root("FixedTimeStepSettingsChanger", FixedTimeStepX, 0f, typeof(FixedTimeStepSettingsChanger)), 0f, 4f);
+			FixedTimeStepChanger();
 			Root("Decal", DecalX, 0.1f, typeof(DecalDestroyer));
 			Root("RandomAnimation", RandomAnimationX, 6f, typeof(RandomAnimation));
 			AnimatedObject();
@@ -122,18 +124,28 @@ namespace Host
 			lLight.AddComponent<Semaforo>();
 		}
 
-		/// <summary>Floor strips whose PhysicsMaterial2D names WheelBase maps to a surface type, tops at y = 0.</summary>
+		/// <summary>
+		/// Floor strips whose PhysicsMaterial2D names WheelBase maps to a surface type, and plain floor from the level's ground
+		/// to them and from them to the layout's end, so the wheels stand on ground (top y = 0) at every world object.
+		/// </summary>
 		private static void GroundSurfaces()
 		{
 			GameObject lSurfaces = Root("GroundSurfaces", SurfacesMinX, 0f);
+			lSurfaces.layer = LayerMask.NameToLayer("Floor");
 			for (int i = 0; i < Surfaces.Length; i++)
 			{
-				GameObject lStrip = Child("Ground" + Surfaces[i], lSurfaces, (i + 0.5f) * SurfaceWidth, -0.5f);
-				lStrip.layer = LayerMask.NameToLayer("Floor");
-				BoxCollider2D lBox = lStrip.AddComponent<BoxCollider2D>();
-				lBox.size = new Vector2(SurfaceWidth, 1f);
-				lBox.sharedMaterial = new PhysicsMaterial2D(Surfaces[i]);
+				Floor(lSurfaces, SurfacesMinX + i * SurfaceWidth, SurfacesMinX + (i + 1) * SurfaceWidth).sharedMaterial = new PhysicsMaterial2D(Surfaces[i]);
 			}
+			Floor(lSurfaces, LevelScenes.GroundMaxX, SurfacesMinX);
+			Floor(lSurfaces, SurfacesMinX + Surfaces.Length * SurfaceWidth, LevelScenes.LayoutMaxX);
+		}
+
+		private static BoxCollider2D Floor(GameObject pObject, float pMinX, float pMaxX)
+		{
+			BoxCollider2D lBox = pObject.AddComponent<BoxCollider2D>();
+			lBox.size = new Vector2(pMaxX - pMinX, 1f);
+			lBox.offset = new Vector2((pMinX + pMaxX) / 2f - pObject.transform.position.x, -0.5f);
+			return lBox;
 		}
 
 		private static void Forklift()
@@ -157,7 +169,8 @@ namespace Host
 			Audio(lAnchor, "ZipLineBrake", 1f, true);
 			SliderJoint2D lSlider = lAnchor.AddComponent<SliderJoint2D>();
 			lSlider.angle = -15f;
-			lSlider.limits = new JointTranslationLimits2D { min = -100f, max = 0f };
+			lSlider.limits = new JointTranslationLimits2D { min = -ZipLineLength, max = 0f };
+			lSlider.connectedAnchor = lAnchor.transform.position;
 			lSlider.enabled = false;
 			Child("Sparks", lAnchor, 0f, 0f).SetActive(false);
 			lTirolina.AddComponent<Tirolina>();
@@ -261,6 +274,13 @@ namespace Host
 			lObject.AddComponent<Animator>().DefaultState = AnimationClip;
 			lObject.AddComponent<PlayAudioAtAnimationEvent>().Audio = new AudioClip("AnimationSound", 0.5f);
 			lObject.AddComponent<WakeUpAnimationStartTime>();
+		}
+
+		private static void FixedTimeStepChanger()
+		{
+			GameObject lChanger = Root("FixedTimeStepSettingsChanger", FixedTimeStepX, 0f);
+			Zone(lChanger, 0f, 4f);
+			lChanger.AddComponent<FixedTimeStepSettingsChanger>().FixedTimeStep = FixedTimeStep;
 		}
 
 		private static void Rama()

@@ -229,6 +229,11 @@ public class BikeScript : GameComponentBase
 		// Angular drag is reset every step from the weight stat, so the easy-mode increase below
 		// lasts only one step.
 		this.mRigidBody.angularDrag = 25.5f * BikeScript.BikeWeight[this.BikeType];
+		if (this.mAngularDragTempReductionSecs > 0f)
+		{
+			this.mAngularDragTempReductionSecs -= Time.deltaTime;
+			this.mRigidBody.angularDrag = this.mAngularDragTempReduction;
+		}
 		if (UserSettings.DifficultyEasy)
 		{
 			TractionWheel tractionWheel = this.mWheelRear as TractionWheel;

@@ -76,7 +76,10 @@ public class PauseMenu : MonoBehaviour
 		}
 
 		// Rounds 0 and 1 go to the next round. The third round leads to the next event, which is
-		// greyed out past the last location, or from Spain on without the pass.
+		// greyed out past the last location, or from Spain on without the pass. The button is
+		// re-enabled first because a previous scene may have disabled it.
+		mNextRoundButton.enabled = true;
+		mNextRoundButtonText.color = Color.white;
 		if (lIdx < 2)
 		{
 			mNextRoundButtonText.text = "NEXT ROUND";
@@ -84,10 +87,6 @@ public class PauseMenu : MonoBehaviour
 		else
 		{
 			mNextRoundButtonText.text = "NEXT EVENT";
-			// The button is re-enabled first because a previous scene may have disabled it. For
-			// rounds before the third it is left as it was.
-			mNextRoundButton.enabled = true;
-			mNextRoundButtonText.color = Color.white;
 			// The comparisons depend on the eLocation declaration order matching world map order.
 			if (lLocation >= GameManager.LastWorldMapLocation || (!Purchaser.LegendsEnduroPassPurchased && lLocation >= WorldMap.eLocation.Spain))
 			{

@@ -83,8 +83,8 @@ public class UserProgress
     }
 
     /// <summary>
-    /// Sums the best time of every eLocation value and returns null as soon as one has none, so one
-    /// unplayed location withholds the total.
+    /// Sums the best time of every location (None is not one) and returns null as soon as one has
+    /// none, so one unplayed location withholds the total.
     /// </summary>
     public static float? TotalTimeForWholeChampionship
     {
@@ -93,6 +93,9 @@ public class UserProgress
             float lTotalTime = 0f;
             foreach (WorldMap.eLocation l in Enum.GetValues(typeof(WorldMap.eLocation)))
             {
+                if (l == WorldMap.eLocation.None)
+                    continue;
+
                 float? lScore = GetBestScore(l);
                 if (!lScore.HasValue)
                     return null;

@@ -22,7 +22,20 @@ namespace Tests
 			Application.persistentDataPath = mDataPath;
 			PlayGamesPlatform.Reset();
 			GooglePlayWrapper.mPlatform = null;
+			GooglePlayWrapper.LeaderBoardsCache.Clear();
+			GooglePlayWrapper.UserProfilesCache.Clear();
+			UserProgress.mCurrentEventTimesSeconds.Clear();
+			UserProgress.mLeaderboardRanks.Clear();
 			SetStatic(typeof(UserSettings), "mSettingsLoaded", false);
+			SetStatic(typeof(Purchaser), "m_StoreController", null);
+			SetStatic(typeof(Purchaser), "m_StoreExtensionProvider", null);
+			WorldMap.mIsChangingBetweenStages = false;
+			WorldMapPlane.mLocationToSetWhenStart = WorldMap.eLocation.None;
+			LocalizedString.CurLanguage = LocalizedStringCollection.eLanguage.English;
+			BikeScript.BikeInputEnabled = true;
+			PlayerRelocator.mRecoverInNextFrame = false;
+			MainCameraScript.TakeScreenShotAtNextFrame_FileName = string.Empty;
+			UnityEngine.Random.InitState(1);
 			GameManager.Instance.OnApplicationQuit();
 			Engine.Reset();
 		}

@@ -65,6 +65,24 @@ namespace GooglePlayGames
 			DebugLogEnabled = false;
 		}
 
+		/// <summary>
+		/// How other players' scores reach the stand-in in tests: puts pScore on the board for pUserId, kept if it is
+		/// that player's best (lowest), as ReportScore does for the local player.
+		/// </summary>
+		public static void AddScore(string pLeaderboardId, string pUserId, long pScore)
+		{
+			Dictionary<string, PlayGamesScore> lBoard;
+			if (!mBoards.TryGetValue(pLeaderboardId, out lBoard))
+			{
+				lBoard = new Dictionary<string, PlayGamesScore>();
+				mBoards.Add(pLeaderboardId, lBoard);
+			}
+
+			PlayGamesScore lBest;
+			if (!lBoard.TryGetValue(pUserId, out lBest) || pScore < lBest.value)
+				lBoard[pUserId] = new PlayGamesScore(pLeaderboardId, pUserId, pScore, DateTime.Now, 0);
+		}
+
 		public void Authenticate(Action<bool> pCallback, bool pSilent)
 		{
 			if (SignInEnabled)

@@ -8,15 +8,21 @@ namespace UnityEngine
 		private float mTime;
 		private int mPlayFrame = -1;
 		private int mLastTickFrame = -1;
+		private float mVolume = 1f;
 
 		public AudioClip clip;
-		public float volume = 1f;
 		public bool loop;
 		public bool playOnAwake = true;
 
 		public bool isPlaying
 		{
 			get { return mPlaying && isActiveAndEnabled; }
+		}
+
+		public float volume
+		{
+			get { return mVolume; }
+			set { mVolume = Mathf.Clamp01(value); }
 		}
 
 		public float time

@@ -105,6 +105,7 @@ namespace UnityEngine
 					Call(lBehaviour, "OnPostRender");
 				}
 			}
+			GUI.Drawn.Clear();
 			CallAll("OnGUI");
 			EndOfFrame();
 			Input.EndFrame();
