@@ -62,6 +62,15 @@ namespace Host
 			return Object(pName, pParent, typeof(RectTransform)).AddComponent<Image>();
 		}
 
+		public static AudioSource Audio(GameObject pObject, string pClip, float pLength, bool pLoop = false)
+		{
+			AudioSource lSource = pObject.AddComponent<AudioSource>();
+			lSource.clip = new AudioClip(pClip, pLength);
+			lSource.playOnAwake = false;
+			lSource.loop = pLoop;
+			return lSource;
+		}
+
 		public static Camera Camera(string pName = "Main Camera")
 		{
 			GameObject lObject = new GameObject(pName);

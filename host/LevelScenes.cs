@@ -55,7 +55,7 @@ namespace Host
 			{
 				GameObject lStage = Build.At(Build.Object("TimingStage_" + i, lCounters), StageX[i], 0f);
 				Box(lStage, StageX[i] - 1f, StageX[i] + 1f, MinHeightDummyTop, 10f, true);
-				Audio(lStage, "Beep_Checkpoint", 0.3f);
+				Build.Audio(lStage, "Beep_Checkpoint", 0.3f);
 				Digits(Build.Object("UpperPanel", lStage), UpperDigits);
 				Digits(Build.Object("LowerPanel", lStage), LowerDigits);
 				lStage.AddComponent<TimingStage>();
@@ -99,8 +99,8 @@ namespace Host
 			Build.Object("RedLight", lLight, typeof(LensFlare));
 			Build.Object("YellowLight", lLight, typeof(LensFlare));
 			Build.Object("GreenLight", lLight, typeof(LensFlare));
-			Audio(lLight, "Beep_Start_Low", 0.3f);
-			Audio(lLight, "Beep_Start_High", 0.6f);
+			Build.Audio(lLight, "Beep_Start_Low", 0.3f);
+			Build.Audio(lLight, "Beep_Start_High", 0.6f);
 			lLight.AddComponent<SemaforoStartRace>();
 		}
 
@@ -136,15 +136,6 @@ namespace Host
 			lBox.offset = new Vector2((pMinX + pMaxX) / 2f - lOrigin.x, (pMinY + pMaxY) / 2f - lOrigin.y);
 			lBox.isTrigger = pTrigger;
 			return lBox;
-		}
-
-		private static AudioSource Audio(GameObject pObject, string pClip, float pLength, bool pLoop = false)
-		{
-			AudioSource lSource = pObject.AddComponent<AudioSource>();
-			lSource.clip = new AudioClip(pClip, pLength);
-			lSource.playOnAwake = false;
-			lSource.loop = pLoop;
-			return lSource;
 		}
 	}
 }

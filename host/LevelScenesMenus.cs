@@ -86,7 +86,7 @@ namespace Host
 			WorldMapScript lMap = Build.Object("WorldMap", (Transform)null).AddComponent<WorldMapScript>();
 
 			GameObject lPlane = Build.Object("Plane", (Transform)null);
-			Audio(lPlane, "PlaneEngine", 1f, true);
+			Build.Audio(lPlane, "PlaneEngine", 1f, true);
 			WorldMapPlane lPlaneScript = lPlane.AddComponent<WorldMapPlane>();
 			lPlaneScript.WorldMap = lMap;
 			lPlaneScript.HelixAnimator = Build.Object("Helix", lPlane, typeof(Animator)).GetComponent<Animator>();
@@ -110,7 +110,7 @@ namespace Host
 			}
 
 			Button lGo = Build.Button(lCanvas, "ButtonGo", lMap.ButtonGoClicked, "");
-			Audio(lGo.gameObject, "ButtonClick", 0.2f);
+			Build.Audio(lGo.gameObject, "ButtonClick", 0.2f);
 			lMap.ButtonGo = lGo;
 			Build.Button(lCanvas, "ButtonPreviousLocation", lMap.DecWorldMapLocation, "<");
 			Build.Button(lCanvas, "ButtonNextLocation", lMap.IncWorldMapLocation, ">");

@@ -39,14 +39,6 @@ namespace Host
 			return pObject;
 		}
 
-		private static AudioSource Sound(GameObject pObject, string pClip, float pLength)
-		{
-			AudioSource lSource = pObject.AddComponent<AudioSource>();
-			lSource.playOnAwake = false;
-			lSource.clip = new AudioClip(pClip, pLength);
-			return lSource;
-		}
-
 		/// <summary>Fills the eight location logo fields (IguazuSprite ... ChinaSprite) the menus and displays share.</summary>
 		private static void SetLocationLogos(MonoBehaviour pScript)
 		{
@@ -87,7 +79,7 @@ namespace Host
 			lSpeedOMeter.AddComponent<SpeedOMeter>();
 
 			GameObject lSounds = Build.Object("CanvasSounds", lCanvas, typeof(RectTransform));
-			Sound(lSounds, "FallingMale", 1.2f);
+			Build.Audio(lSounds, "FallingMale", 1.2f);
 
 			Build.Image(lCanvas, "ImagePerfect");
 

@@ -47,7 +47,7 @@ namespace Host
 			Build.Label(lTimes, "TextRound2Value", "");
 			Build.Label(lTimes, "TextRound3Value", "");
 			Build.Label(lTimes, "TextEventTimeValue", "");
-			Sound(lTimes, "RaceTimeCounted", 0.5f);
+			Build.Audio(lTimes, "RaceTimeCounted", 0.5f);
 			lTimes.AddComponent<RaceFinishedPanelRoundTimes>();
 
 			Build.Label(lBackground, "TextWorldRecord", "");

@@ -98,15 +98,6 @@ namespace Host
 			return lBox;
 		}
 
-		private static AudioSource Audio(GameObject pObject, string pClip, float pLength, bool pLoop = false)
-		{
-			AudioSource lSource = pObject.AddComponent<AudioSource>();
-			lSource.clip = new AudioClip(pClip, pLength);
-			lSource.playOnAwake = false;
-			lSource.loop = pLoop;
-			return lSource;
-		}
-
 		private static GameObject SpriteObject(string pName, float pX, float pY, int pWidth = 100, int pHeight = 100)
 		{
 			GameObject lObject = Root(pName, pX, pY);
@@ -151,7 +142,7 @@ namespace Host
 		private static void Forklift()
 		{
 			GameObject lForklift = Root("Forklift", ForkliftX, 0f);
-			Audio(lForklift, "Forklift", 2f);
+			Host.Build.Audio(lForklift, "Forklift", 2f);
 			TrafficLight(lForklift, -3f, 5f);
 			Child("Pilares", lForklift, 0f, -1f);
 			GameObject lCesta = Child("Cesta", lForklift, 0f, ZoneHeight / 2f, typeof(Rigidbody2D));
@@ -163,10 +154,10 @@ namespace Host
 		{
 			GameObject lTirolina = Root("Tirolina", TirolinaX, 0f);
 			Zone(lTirolina, 0f, 4f);
-			Audio(lTirolina, "ZipLine", 1f, true);
+			Host.Build.Audio(lTirolina, "ZipLine", 1f, true);
 			TrafficLight(lTirolina, -3f, 5f);
 			GameObject lAnchor = Child("Anchor", lTirolina, 0f, 5f, typeof(Rigidbody2D), typeof(FixedJoint2D));
-			Audio(lAnchor, "ZipLineBrake", 1f, true);
+			Host.Build.Audio(lAnchor, "ZipLineBrake", 1f, true);
 			SliderJoint2D lSlider = lAnchor.AddComponent<SliderJoint2D>();
 			lSlider.angle = -15f;
 			lSlider.limits = new JointTranslationLimits2D { min = -ZipLineLength, max = 0f };
@@ -245,7 +236,7 @@ namespace Host
 		{
 			GameObject lBocadillo = Root("BocadilloTutorial", BocadilloX, 0f);
 			Zone(lBocadillo, 0f, 4f);
-			Audio(lBocadillo, "Bocadillo", 0.5f);
+			Host.Build.Audio(lBocadillo, "Bocadillo", 0.5f);
 			GameObject lCanvas = Child("Bocadillo", lBocadillo, 0f, 5f, typeof(RectTransform), typeof(Canvas), typeof(Text));
 			GameObject lCounter = Host.Build.Object("ResetCounter", lCanvas, typeof(RectTransform));
 			Host.Build.Image(lCounter, "Filler");

@@ -36,7 +36,6 @@ namespace GooglePlayGames
 		}
 
 		public static IReadOnlySet<string> UnlockedAchievements { get { return mUnlockedAchievements; } }
-		public static IReadOnlySet<string> RevealedAchievements { get { return mRevealedAchievements; } }
 
 		public ILocalUser localUser { get { return mLocalUser; } }
 

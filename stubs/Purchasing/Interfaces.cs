@@ -7,7 +7,6 @@ namespace UnityEngine.Purchasing
 	{
 		void OnInitialized(IStoreController pController, IExtensionProvider pExtensions);
 		void OnInitializeFailed(InitializationFailureReason pError);
-		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs pArgs);
 		void OnPurchaseFailed(Product pProduct, PurchaseFailureReason pFailureReason);
 	}
 
@@ -15,7 +14,6 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product pProduct);
-		void InitiatePurchase(string pProductId);
 	}
 
 	public interface IExtensionProvider

@@ -32,11 +32,6 @@ namespace UnityEngine.Purchasing
 
 		public ProductDefinition definition { get; private set; }
 		public bool availableToPurchase { get; private set; }
-
-		public bool hasReceipt
-		{
-			get { return false; }
-		}
 	}
 
 	public class ProductCollection
@@ -46,11 +41,6 @@ namespace UnityEngine.Purchasing
 		internal ProductCollection(Product[] pProducts)
 		{
 			mProducts = pProducts ?? new Product[0];
-		}
-
-		public Product[] all
-		{
-			get { return (Product[])mProducts.Clone(); }
 		}
 
 		public Product WithID(string pId)

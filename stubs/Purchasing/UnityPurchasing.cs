@@ -50,19 +50,6 @@ namespace UnityEngine.Purchasing
 				Console.WriteLine("Purchase of " + pProduct.definition.id + ": declined (billing stand-in)");
 				mListener.OnPurchaseFailed(pProduct, PurchaseFailureReason.PaymentDeclined);
 			}
-
-			public void InitiatePurchase(string pProductId)
-			{
-				Product lProduct = mProducts.WithID(pProductId);
-				if (lProduct != null)
-				{
-					InitiatePurchase(lProduct);
-					return;
-				}
-				Console.WriteLine("Purchase of " + pProductId + ": not offered (billing stand-in)");
-				ProductDefinition lDefinition = new ProductDefinition(pProductId, pProductId, ProductType.Consumable);
-				mListener.OnPurchaseFailed(new Product(lDefinition, false), PurchaseFailureReason.ProductUnavailable);
-			}
 		}
 
 		private class StandInExtensions : IExtensionProvider, IAppleExtensions

@@ -68,24 +68,6 @@ namespace UnityEngine
 			return Find(pKey) != null;
 		}
 
-		public static void DeleteKey(string pKey)
-		{
-			lock (mLock)
-			{
-				if (Values().Remove(pKey ?? ""))
-					Write();
-			}
-		}
-
-		public static void DeleteAll()
-		{
-			lock (mLock)
-			{
-				Values().Clear();
-				Write();
-			}
-		}
-
 		public static void Save()
 		{
 			lock (mLock)

@@ -8,16 +8,6 @@ public static class ZPlayerPrefs
 	private static string mPassword = "";
 	private static string mSalt = "";
 
-	public static string Password
-	{
-		get { return mPassword; }
-	}
-
-	public static string Salt
-	{
-		get { return mSalt; }
-	}
-
 	public static void Initialize(string pPassword, string pSalt)
 	{
 		mPassword = pPassword ?? "";

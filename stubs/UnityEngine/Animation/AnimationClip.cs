@@ -8,10 +8,6 @@ namespace UnityEngine
 		public float time;
 		public string functionName;
 
-		public AnimationEvent()
-		{
-		}
-
 		public AnimationEvent(float pTime, string pFunctionName)
 		{
 			time = pTime;

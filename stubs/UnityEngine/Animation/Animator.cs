@@ -64,22 +64,10 @@ namespace UnityEngine
 			mBools[pName] = pValue;
 		}
 
-		public bool GetBool(string pName)
-		{
-			bool lValue;
-			return mBools.TryGetValue(pName, out lValue) && lValue;
-		}
-
 		public void SetFloat(string pName, float pValue)
 		{
 			AddParameterName(pName);
 			mFloats[pName] = pValue;
-		}
-
-		public float GetFloat(string pName)
-		{
-			float lValue;
-			return mFloats.TryGetValue(pName, out lValue) ? lValue : 0f;
 		}
 
 		private void AddParameterName(string pName)
@@ -93,11 +81,6 @@ namespace UnityEngine
 		public void Play(string pStateName)
 		{
 			Play(pStateName, -1, float.NegativeInfinity);
-		}
-
-		public void Play(string pStateName, int pLayer)
-		{
-			Play(pStateName, pLayer, float.NegativeInfinity);
 		}
 
 		/// <summary>Without a normalized time, a state that is already current carries on; otherwise it starts at

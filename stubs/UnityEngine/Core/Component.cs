@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component, Behaviour and MonoBehaviour: lookups through the owner, enabled state, coroutines, Invoke.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -29,12 +28,6 @@ namespace UnityEngine
 			set { mGameObject.name = value; }
 		}
 
-		public string tag
-		{
-			get { return mGameObject.tag; }
-			set { mGameObject.tag = value; }
-		}
-
 		public bool CompareTag(string pTag)
 		{
 			return mGameObject.CompareTag(pTag);
@@ -43,11 +36,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return mGameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type pType)
-		{
-			return mGameObject.GetComponent(pType);
 		}
 
 		public T[] GetComponents<T>()
@@ -60,34 +48,14 @@ namespace UnityEngine
 			return mGameObject.GetComponentInChildren<T>();
 		}
 
-		public T GetComponentInChildren<T>(bool pIncludeInactive)
-		{
-			return mGameObject.GetComponentInChildren<T>(pIncludeInactive);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return mGameObject.GetComponentsInChildren<T>();
 		}
 
-		public T[] GetComponentsInChildren<T>(bool pIncludeInactive)
-		{
-			return mGameObject.GetComponentsInChildren<T>(pIncludeInactive);
-		}
-
 		public T GetComponentInParent<T>()
 		{
 			return mGameObject.GetComponentInParent<T>();
-		}
-
-		public void SendMessage(string pMethodName)
-		{
-			mGameObject.SendMessage(pMethodName);
-		}
-
-		public void SendMessage(string pMethodName, object pValue)
-		{
-			mGameObject.SendMessage(pMethodName, pValue);
 		}
 	}
 
@@ -131,34 +99,9 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, pRoutine);
 		}
 
-		public void StopCoroutine(Coroutine pRoutine)
-		{
-			Engine.StopCoroutine(pRoutine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this);
-		}
-
 		public void Invoke(string pMethodName, float pTime)
 		{
 			Engine.AddInvoke(this, pMethodName, pTime);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvokes(this, null);
-		}
-
-		public void CancelInvoke(string pMethodName)
-		{
-			Engine.CancelInvokes(this, pMethodName);
-		}
-
-		public static void print(object pMessage)
-		{
-			Debug.Log(pMessage);
 		}
 	}
 }

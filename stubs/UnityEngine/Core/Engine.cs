@@ -62,11 +62,6 @@ namespace UnityEngine
 			SceneForNewObjects = SceneManager.ActiveData;
 		}
 
-		public static void RunFrame()
-		{
-			RunFrame(1f / 60f);
-		}
-
 		public static void RunFrame(float pDeltaTime)
 		{
 			Time.BeginFrame(pDeltaTime);
@@ -163,11 +158,6 @@ namespace UnityEngine
 			}
 			lMethods[pName] = lMethod;
 			return lMethod;
-		}
-
-		internal static bool HasMethod(MonoBehaviour pBehaviour, string pName)
-		{
-			return FindMethod(pBehaviour.GetType(), pName) != null;
 		}
 
 		internal static object Call(MonoBehaviour pBehaviour, string pName, object pArgument = null)
@@ -474,19 +464,6 @@ namespace UnityEngine
 			return lRoots.FindAll(pRoot => !pRoot.mDestroyed).ToArray();
 		}
 
-		internal static GameObject FindActiveObject(string pName)
-		{
-			foreach (MonoBehaviour lBehaviour in sBehaviours)
-			{
-				GameObject lObject = lBehaviour.gameObject;
-				if (!lBehaviour.mDestroyed && lObject.name == pName && lObject.activeInHierarchy)
-				{
-					return lObject;
-				}
-			}
-			return null;
-		}
-
 		internal static Coroutine StartCoroutine(MonoBehaviour pOwner, IEnumerator pRoutine)
 		{
 			Coroutine lCoroutine = new Coroutine(pOwner, pRoutine);
@@ -579,11 +556,6 @@ namespace UnityEngine
 		internal static void AddInvoke(MonoBehaviour pOwner, string pMethod, float pDelay)
 		{
 			sInvokes.Add(new PendingInvoke { mOwner = pOwner, mMethod = pMethod, mTime = Time.time + pDelay });
-		}
-
-		internal static void CancelInvokes(MonoBehaviour pOwner, string pMethod)
-		{
-			sInvokes.RemoveAll(pInvoke => (object)pInvoke.mOwner == (object)pOwner && (pMethod == null || pInvoke.mMethod == pMethod));
 		}
 
 		private static void RunInvokes()

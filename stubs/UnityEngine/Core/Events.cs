@@ -18,16 +18,6 @@ namespace UnityEngine.Events
 			mListeners.Add(pCall);
 		}
 
-		public void RemoveListener(UnityAction pCall)
-		{
-			mListeners.Remove(pCall);
-		}
-
-		public void RemoveAllListeners()
-		{
-			mListeners.Clear();
-		}
-
 		public void Invoke()
 		{
 			foreach (UnityAction lCall in mListeners.ToArray())
@@ -44,16 +34,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction<T0> pCall)
 		{
 			mListeners.Add(pCall);
-		}
-
-		public void RemoveListener(UnityAction<T0> pCall)
-		{
-			mListeners.Remove(pCall);
-		}
-
-		public void RemoveAllListeners()
-		{
-			mListeners.Clear();
 		}
 
 		public void Invoke(T0 pArg0)

@@ -25,10 +25,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string pName) : this(pName, new Type[0])
 		{
 		}
@@ -61,19 +57,9 @@ namespace UnityEngine
 			return new GameObject(pName, pBuilder);
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public Transform transform
 		{
 			get { return mTransform; }
-		}
-
-		public Scene scene
-		{
-			get { return new Scene(mScene); }
 		}
 
 		public bool activeSelf
@@ -189,18 +175,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type pType)
-		{
-			foreach (Component lComponent in mComponents)
-			{
-				if (pType.IsInstanceOfType(lComponent) && !lComponent.mDestroyed)
-				{
-					return lComponent;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> lResult = new List<T>();
@@ -283,16 +257,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string pMethodName)
-		{
-			SendMessage(pMethodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string pMethodName, object pValue)
-		{
-			SendMessage(pMethodName, pValue, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessage(string pMethodName, object pValue, SendMessageOptions pOptions)
 		{
 			bool lReceived = false;
@@ -308,11 +272,6 @@ namespace UnityEngine
 			{
 				Debug.LogError("SendMessage " + pMethodName + " has no receiver!");
 			}
-		}
-
-		public static GameObject Find(string pName)
-		{
-			return Engine.FindActiveObject(pName);
 		}
 	}
 }

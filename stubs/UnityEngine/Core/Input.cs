@@ -18,11 +18,7 @@ namespace UnityEngine
 
 	public enum TouchPhase
 	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Stationary
 	}
 
 	public struct Touch

@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, int> sLayers = new Dictionary<string, int> { { "Default", 0 }, { "UI", 5 } };
 
-		public int value;
-
 		public static int NameToLayer(string pName)
 		{
 			int lLayer;
@@ -28,16 +26,6 @@ namespace UnityEngine
 				lMask |= 1 << NameToLayer(lName);
 			}
 			return lMask;
-		}
-
-		public static implicit operator int(LayerMask pMask)
-		{
-			return pMask.value;
-		}
-
-		public static implicit operator LayerMask(int pValue)
-		{
-			return new LayerMask { value = pValue };
 		}
 	}
 }

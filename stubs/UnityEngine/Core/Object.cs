@@ -17,11 +17,6 @@ namespace UnityEngine
 			set { mName = value; }
 		}
 
-		public int GetInstanceID()
-		{
-			return mInstanceID;
-		}
-
 		private static bool IsNull(Object pObject)
 		{
 			return ((object)pObject == null) || pObject.mDestroyed;
@@ -82,15 +77,6 @@ namespace UnityEngine
 			Engine.ScheduleDestroy(pObject, pDelay);
 		}
 
-		public static void DestroyImmediate(Object pObject)
-		{
-			if (IsNull(pObject))
-			{
-				return;
-			}
-			Engine.DestroyNow(pObject);
-		}
-
 		public static void DontDestroyOnLoad(Object pTarget)
 		{
 			GameObject lObject = pTarget as GameObject;
@@ -117,11 +103,6 @@ namespace UnityEngine
 				return Engine.InstantiatePrefab(lObject);
 			}
 			throw new NotSupportedException("Only registered prefabs can be instantiated: " + pOriginal.name);
-		}
-
-		public static T Instantiate<T>(T pOriginal) where T : Object
-		{
-			return (T)Instantiate((Object)pOriginal);
 		}
 	}
 }

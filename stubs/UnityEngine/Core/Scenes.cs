@@ -38,11 +38,6 @@ namespace UnityEngine.SceneManagement
 			get { return mData == null ? -1 : mData.mBuildIndex; }
 		}
 
-		public bool isLoaded
-		{
-			get { return mData != null; }
-		}
-
 		public GameObject[] GetRootGameObjects()
 		{
 			return mData == null ? new GameObject[0] : mData.mRoots.FindAll(pRoot => !pRoot.mDestroyed).ToArray();
@@ -93,11 +88,6 @@ namespace UnityEngine.SceneManagement
 		public static void ClearBuildList()
 		{
 			sBuildList.Clear();
-		}
-
-		public static int sceneCountInBuildSettings
-		{
-			get { return sBuildList.Count; }
 		}
 
 		internal static string GetBuildSceneName(int pIndex)

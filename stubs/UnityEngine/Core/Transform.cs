@@ -41,11 +41,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform pParent)
-		{
-			SetParent(pParent, true);
-		}
-
 		public void SetParent(Transform pParent, bool pWorldPositionStays)
 		{
 			if ((object)pParent == (object)mParent)
@@ -109,16 +104,6 @@ namespace UnityEngine
 				}
 				return lCurrent;
 			}
-		}
-
-		public int childCount
-		{
-			get { return mChildren.Count; }
-		}
-
-		public Transform GetChild(int pIndex)
-		{
-			return mChildren[pIndex];
 		}
 
 		public Transform Find(string pPath)
@@ -201,8 +186,6 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 
 		private RectTransform()
 		{

@@ -36,19 +36,6 @@ namespace UnityEngine
 			get { return new Matrix4x4(); }
 		}
 
-		public static Matrix4x4 identity
-		{
-			get
-			{
-				Matrix4x4 lM = new Matrix4x4();
-				lM.m00 = 1f;
-				lM.m11 = 1f;
-				lM.m22 = 1f;
-				lM.m33 = 1f;
-				return lM;
-			}
-		}
-
 		public float this[int pRow, int pColumn]
 		{
 			get { return this[pRow + pColumn * 4]; }
@@ -110,27 +97,6 @@ namespace UnityEngine
 			return new Vector4(this[0, pIndex], this[1, pIndex], this[2, pIndex], this[3, pIndex]);
 		}
 
-		public Vector4 GetRow(int pIndex)
-		{
-			return new Vector4(this[pIndex, 0], this[pIndex, 1], this[pIndex, 2], this[pIndex, 3]);
-		}
-
-		public void SetColumn(int pIndex, Vector4 pColumn)
-		{
-			this[0, pIndex] = pColumn.x;
-			this[1, pIndex] = pColumn.y;
-			this[2, pIndex] = pColumn.z;
-			this[3, pIndex] = pColumn.w;
-		}
-
-		public void SetRow(int pIndex, Vector4 pRow)
-		{
-			this[pIndex, 0] = pRow.x;
-			this[pIndex, 1] = pRow.y;
-			this[pIndex, 2] = pRow.z;
-			this[pIndex, 3] = pRow.w;
-		}
-
 		public static Matrix4x4 TRS(Vector3 pPosition, Quaternion pRotation, Vector3 pScale)
 		{
 			Vector3 lRight = pRotation * new Vector3(pScale.x, 0f, 0f);
@@ -141,46 +107,6 @@ namespace UnityEngine
 				new Vector4(lUp.x, lUp.y, lUp.z, 0f),
 				new Vector4(lForward.x, lForward.y, lForward.z, 0f),
 				new Vector4(pPosition.x, pPosition.y, pPosition.z, 1f));
-		}
-
-		public static Matrix4x4 Translate(Vector3 pVector)
-		{
-			return TRS(pVector, Quaternion.identity, Vector3.one);
-		}
-
-		public static Matrix4x4 Rotate(Quaternion pRotation)
-		{
-			return TRS(Vector3.zero, pRotation, Vector3.one);
-		}
-
-		public static Matrix4x4 Scale(Vector3 pScale)
-		{
-			return TRS(Vector3.zero, Quaternion.identity, pScale);
-		}
-
-		public Matrix4x4 transpose
-		{
-			get
-			{
-				Matrix4x4 lResult = new Matrix4x4();
-				for (int lRow = 0; lRow < 4; lRow++)
-				{
-					for (int lColumn = 0; lColumn < 4; lColumn++)
-					{
-						lResult[lRow, lColumn] = this[lColumn, lRow];
-					}
-				}
-				return lResult;
-			}
-		}
-
-		public float determinant
-		{
-			get
-			{
-				float[] lCofactors = Cofactors(this);
-				return m00 * lCofactors[0] + m01 * lCofactors[4] + m02 * lCofactors[8] + m03 * lCofactors[12];
-			}
 		}
 
 		public Matrix4x4 inverse
@@ -277,25 +203,6 @@ namespace UnityEngine
 				}
 			}
 			return lResult;
-		}
-
-		public static Vector4 operator *(Matrix4x4 pL, Vector4 pV)
-		{
-			return new Vector4(
-				pL.m00 * pV.x + pL.m01 * pV.y + pL.m02 * pV.z + pL.m03 * pV.w,
-				pL.m10 * pV.x + pL.m11 * pV.y + pL.m12 * pV.z + pL.m13 * pV.w,
-				pL.m20 * pV.x + pL.m21 * pV.y + pL.m22 * pV.z + pL.m23 * pV.w,
-				pL.m30 * pV.x + pL.m31 * pV.y + pL.m32 * pV.z + pL.m33 * pV.w);
-		}
-
-		public static bool operator ==(Matrix4x4 pA, Matrix4x4 pB)
-		{
-			return pA.Equals(pB);
-		}
-
-		public static bool operator !=(Matrix4x4 pA, Matrix4x4 pB)
-		{
-			return !pA.Equals(pB);
 		}
 
 		public override bool Equals(object pOther)

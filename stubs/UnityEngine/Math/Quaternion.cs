@@ -21,41 +21,7 @@ namespace UnityEngine
 			w = pW;
 		}
 
-		public float this[int pIndex]
-		{
-			get
-			{
-				switch (pIndex)
-				{
-				case 0: return x;
-				case 1: return y;
-				case 2: return z;
-				case 3: return w;
-				default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-				}
-			}
-			set
-			{
-				switch (pIndex)
-				{
-				case 0: x = value; break;
-				case 1: y = value; break;
-				case 2: z = value; break;
-				case 3: w = value; break;
-				default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-				}
-			}
-		}
-
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
-
-		public void Set(float pX, float pY, float pZ, float pW)
-		{
-			x = pX;
-			y = pY;
-			z = pZ;
-			w = pW;
-		}
 
 		public Vector3 eulerAngles
 		{
@@ -89,16 +55,6 @@ namespace UnityEngine
 			{
 				this = Euler(value);
 			}
-		}
-
-		public Quaternion normalized
-		{
-			get { return Normalize(this); }
-		}
-
-		public void Normalize()
-		{
-			this = Normalize(this);
 		}
 
 		public static Quaternion Normalize(Quaternion pQ)
@@ -139,25 +95,6 @@ namespace UnityEngine
 			return new Quaternion(lAxis.x * lSin, lAxis.y * lSin, lAxis.z * lSin, (float)Math.Cos(lHalf));
 		}
 
-		public void ToAngleAxis(out float pAngle, out Vector3 pAxis)
-		{
-			Quaternion lQ = Normalize(this);
-			if (lQ.w < 0f)
-			{
-				lQ = new Quaternion(-lQ.x, -lQ.y, -lQ.z, -lQ.w);
-			}
-			pAngle = 2f * (float)Math.Acos(Mathf.Clamp(lQ.w, -1f, 1f)) * Mathf.Rad2Deg;
-			float lSin = (float)Math.Sqrt(Math.Max(0.0, 1.0 - lQ.w * lQ.w));
-			if (lSin < 0.0001f)
-			{
-				pAxis = Vector3.right;
-			}
-			else
-			{
-				pAxis = new Vector3(lQ.x / lSin, lQ.y / lSin, lQ.z / lSin);
-			}
-		}
-
 		public static Quaternion FromToRotation(Vector3 pFrom, Vector3 pTo)
 		{
 			Vector3 lFrom = pFrom.normalized;
@@ -184,58 +121,6 @@ namespace UnityEngine
 			return Normalize(new Quaternion(lCross.x, lCross.y, lCross.z, 1f + lDot));
 		}
 
-		public static Quaternion LookRotation(Vector3 pForward)
-		{
-			return LookRotation(pForward, Vector3.up);
-		}
-
-		public static Quaternion LookRotation(Vector3 pForward, Vector3 pUpwards)
-		{
-			Vector3 lForward = pForward.normalized;
-			if (lForward.sqrMagnitude < Mathf.Epsilon)
-			{
-				return identity;
-			}
-			Vector3 lRight = Vector3.Cross(pUpwards, lForward);
-			if (lRight.sqrMagnitude < 0.000001f)
-			{
-				return FromToRotation(Vector3.forward, lForward);
-			}
-			lRight.Normalize();
-			Vector3 lUp = Vector3.Cross(lForward, lRight);
-			return FromBasis(lRight, lUp, lForward);
-		}
-
-		internal static Quaternion FromBasis(Vector3 pRight, Vector3 pUp, Vector3 pForward)
-		{
-			float lM00 = pRight.x, lM01 = pUp.x, lM02 = pForward.x;
-			float lM10 = pRight.y, lM11 = pUp.y, lM12 = pForward.y;
-			float lM20 = pRight.z, lM21 = pUp.z, lM22 = pForward.z;
-			float lTrace = lM00 + lM11 + lM22;
-			Quaternion lQ;
-			if (lTrace > 0f)
-			{
-				float lS = (float)Math.Sqrt(lTrace + 1f) * 2f;
-				lQ = new Quaternion((lM21 - lM12) / lS, (lM02 - lM20) / lS, (lM10 - lM01) / lS, 0.25f * lS);
-			}
-			else if (lM00 > lM11 && lM00 > lM22)
-			{
-				float lS = (float)Math.Sqrt(1f + lM00 - lM11 - lM22) * 2f;
-				lQ = new Quaternion(0.25f * lS, (lM01 + lM10) / lS, (lM02 + lM20) / lS, (lM21 - lM12) / lS);
-			}
-			else if (lM11 > lM22)
-			{
-				float lS = (float)Math.Sqrt(1f + lM11 - lM00 - lM22) * 2f;
-				lQ = new Quaternion((lM01 + lM10) / lS, 0.25f * lS, (lM12 + lM21) / lS, (lM02 - lM20) / lS);
-			}
-			else
-			{
-				float lS = (float)Math.Sqrt(1f + lM22 - lM00 - lM11) * 2f;
-				lQ = new Quaternion((lM02 + lM20) / lS, (lM12 + lM21) / lS, 0.25f * lS, (lM10 - lM01) / lS);
-			}
-			return Normalize(lQ);
-		}
-
 		public static Quaternion Inverse(Quaternion pRotation)
 		{
 			float lSqr = Dot(pRotation, pRotation);
@@ -249,16 +134,6 @@ namespace UnityEngine
 		public static float Dot(Quaternion pA, Quaternion pB)
 		{
 			return pA.x * pB.x + pA.y * pB.y + pA.z * pB.z + pA.w * pB.w;
-		}
-
-		public static float Angle(Quaternion pA, Quaternion pB)
-		{
-			float lDot = Math.Min(Math.Abs(Dot(pA, pB)), 1f);
-			if (lDot > 1f - kEpsilon)
-			{
-				return 0f;
-			}
-			return (float)Math.Acos(lDot) * 2f * Mathf.Rad2Deg;
 		}
 
 		public static Quaternion Lerp(Quaternion pA, Quaternion pB, float pT)
@@ -278,45 +153,6 @@ namespace UnityEngine
 				pA.z + (pB.z - pA.z) * pT,
 				pA.w + (pB.w - pA.w) * pT);
 			return Normalize(lResult);
-		}
-
-		public static Quaternion Slerp(Quaternion pA, Quaternion pB, float pT)
-		{
-			return SlerpUnclamped(pA, pB, Mathf.Clamp01(pT));
-		}
-
-		public static Quaternion SlerpUnclamped(Quaternion pA, Quaternion pB, float pT)
-		{
-			float lDot = Dot(pA, pB);
-			if (lDot < 0f)
-			{
-				pB = new Quaternion(-pB.x, -pB.y, -pB.z, -pB.w);
-				lDot = -lDot;
-			}
-			if (lDot > 0.9995f)
-			{
-				return LerpUnclamped(pA, pB, pT);
-			}
-			double lTheta = Math.Acos(lDot);
-			double lSinTheta = Math.Sin(lTheta);
-			float lWeightA = (float)(Math.Sin((1.0 - pT) * lTheta) / lSinTheta);
-			float lWeightB = (float)(Math.Sin(pT * lTheta) / lSinTheta);
-			Quaternion lResult = new Quaternion(
-				pA.x * lWeightA + pB.x * lWeightB,
-				pA.y * lWeightA + pB.y * lWeightB,
-				pA.z * lWeightA + pB.z * lWeightB,
-				pA.w * lWeightA + pB.w * lWeightB);
-			return Normalize(lResult);
-		}
-
-		public static Quaternion RotateTowards(Quaternion pFrom, Quaternion pTo, float pMaxDegreesDelta)
-		{
-			float lAngle = Angle(pFrom, pTo);
-			if (lAngle == 0f)
-			{
-				return pTo;
-			}
-			return SlerpUnclamped(pFrom, pTo, Math.Min(1f, pMaxDegreesDelta / lAngle));
 		}
 
 		public static Quaternion operator *(Quaternion pL, Quaternion pR)
@@ -346,16 +182,6 @@ namespace UnityEngine
 				(1f - (lYY + lZZ)) * pPoint.x + (lXY - lWZ) * pPoint.y + (lXZ + lWY) * pPoint.z,
 				(lXY + lWZ) * pPoint.x + (1f - (lXX + lZZ)) * pPoint.y + (lYZ - lWX) * pPoint.z,
 				(lXZ - lWY) * pPoint.x + (lYZ + lWX) * pPoint.y + (1f - (lXX + lYY)) * pPoint.z);
-		}
-
-		public static bool operator ==(Quaternion pA, Quaternion pB)
-		{
-			return Dot(pA, pB) > 1f - kEpsilon;
-		}
-
-		public static bool operator !=(Quaternion pA, Quaternion pB)
-		{
-			return !(pA == pB);
 		}
 
 		public override bool Equals(object pOther)

@@ -34,31 +34,5 @@ namespace UnityEngine
 			}
 			return pMinInclusive;
 		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float lAngle = value * 2f * Mathf.PI;
-				float lRadius = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(lAngle) * lRadius, Mathf.Sin(lAngle) * lRadius);
-			}
-		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				float lZ = Range(-1f, 1f);
-				float lAngle = value * 2f * Mathf.PI;
-				float lRadius = Mathf.Sqrt(1f - lZ * lZ);
-				return new Vector3(Mathf.Cos(lAngle) * lRadius, Mathf.Sin(lAngle) * lRadius, lZ);
-			}
-		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); }
-		}
 	}
 }

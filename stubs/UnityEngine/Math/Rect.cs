@@ -27,32 +27,6 @@ namespace UnityEngine
 			mHeight = pSize.y;
 		}
 
-		public Rect(Rect pSource)
-		{
-			mXMin = pSource.mXMin;
-			mYMin = pSource.mYMin;
-			mWidth = pSource.mWidth;
-			mHeight = pSource.mHeight;
-		}
-
-		public static Rect zero
-		{
-			get { return new Rect(0f, 0f, 0f, 0f); }
-		}
-
-		public static Rect MinMaxRect(float pXMin, float pYMin, float pXMax, float pYMax)
-		{
-			return new Rect(pXMin, pYMin, pXMax - pXMin, pYMax - pYMin);
-		}
-
-		public void Set(float pX, float pY, float pWidth, float pHeight)
-		{
-			mXMin = pX;
-			mYMin = pY;
-			mWidth = pWidth;
-			mHeight = pHeight;
-		}
-
 		public float x
 		{
 			get { return mXMin; }
@@ -77,16 +51,6 @@ namespace UnityEngine
 			set { mHeight = value; }
 		}
 
-		public Vector2 position
-		{
-			get { return new Vector2(mXMin, mYMin); }
-			set
-			{
-				mXMin = value.x;
-				mYMin = value.y;
-			}
-		}
-
 		public Vector2 size
 		{
 			get { return new Vector2(mWidth, mHeight); }
@@ -104,26 +68,6 @@ namespace UnityEngine
 			{
 				mXMin = value.x - mWidth / 2f;
 				mYMin = value.y - mHeight / 2f;
-			}
-		}
-
-		public Vector2 min
-		{
-			get { return new Vector2(xMin, yMin); }
-			set
-			{
-				xMin = value.x;
-				yMin = value.y;
-			}
-		}
-
-		public Vector2 max
-		{
-			get { return new Vector2(xMax, yMax); }
-			set
-			{
-				xMax = value.x;
-				yMax = value.y;
 			}
 		}
 
@@ -159,32 +103,6 @@ namespace UnityEngine
 		{
 			get { return mHeight + mYMin; }
 			set { mHeight = value - mYMin; }
-		}
-
-		public bool Contains(Vector2 pPoint)
-		{
-			return pPoint.x >= xMin && pPoint.x < xMax && pPoint.y >= yMin && pPoint.y < yMax;
-		}
-
-		public bool Contains(Vector3 pPoint)
-		{
-			return Contains(new Vector2(pPoint.x, pPoint.y));
-		}
-
-		public bool Contains(Vector3 pPoint, bool pAllowInverse)
-		{
-			if (!pAllowInverse)
-			{
-				return Contains(pPoint);
-			}
-			bool lXAxis = (mWidth < 0f && pPoint.x <= xMin && pPoint.x > xMax) || (mWidth >= 0f && pPoint.x >= xMin && pPoint.x < xMax);
-			bool lYAxis = (mHeight < 0f && pPoint.y <= yMin && pPoint.y > yMax) || (mHeight >= 0f && pPoint.y >= yMin && pPoint.y < yMax);
-			return lXAxis && lYAxis;
-		}
-
-		public bool Overlaps(Rect pOther)
-		{
-			return pOther.xMax > xMin && pOther.xMin < xMax && pOther.yMax > yMin && pOther.yMin < yMax;
 		}
 
 		public static bool operator ==(Rect pA, Rect pB)

@@ -46,8 +46,6 @@ namespace UnityEngine
 		public static Vector2 down { get { return new Vector2(0f, -1f); } }
 		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
 		public static Vector2 right { get { return new Vector2(1f, 0f); } }
-		public static Vector2 positiveInfinity { get { return new Vector2(float.PositiveInfinity, float.PositiveInfinity); } }
-		public static Vector2 negativeInfinity { get { return new Vector2(float.NegativeInfinity, float.NegativeInfinity); } }
 
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
@@ -75,18 +73,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void Set(float pX, float pY)
-		{
-			x = pX;
-			y = pY;
-		}
-
-		public void Scale(Vector2 pScale)
-		{
-			x *= pScale.x;
-			y *= pScale.y;
-		}
-
 		public static Vector2 Scale(Vector2 pA, Vector2 pB)
 		{
 			return new Vector2(pA.x * pB.x, pA.y * pB.y);
@@ -100,17 +86,6 @@ namespace UnityEngine
 		public static Vector2 LerpUnclamped(Vector2 pA, Vector2 pB, float pT)
 		{
 			return new Vector2(pA.x + (pB.x - pA.x) * pT, pA.y + (pB.y - pA.y) * pT);
-		}
-
-		public static Vector2 MoveTowards(Vector2 pCurrent, Vector2 pTarget, float pMaxDistanceDelta)
-		{
-			Vector2 lDelta = pTarget - pCurrent;
-			float lDistance = lDelta.magnitude;
-			if (lDistance <= pMaxDistanceDelta || lDistance == 0f)
-			{
-				return pTarget;
-			}
-			return pCurrent + lDelta / lDistance * pMaxDistanceDelta;
 		}
 
 		public static float Dot(Vector2 pA, Vector2 pB)
@@ -134,31 +109,6 @@ namespace UnityEngine
 			return (float)Math.Acos(lDot) * Mathf.Rad2Deg;
 		}
 
-		public static float SignedAngle(Vector2 pFrom, Vector2 pTo)
-		{
-			float lSign = Mathf.Sign(pFrom.x * pTo.y - pFrom.y * pTo.x);
-			return Angle(pFrom, pTo) * lSign;
-		}
-
-		public static Vector2 ClampMagnitude(Vector2 pVector, float pMaxLength)
-		{
-			if (pVector.sqrMagnitude > pMaxLength * pMaxLength)
-			{
-				return pVector.normalized * pMaxLength;
-			}
-			return pVector;
-		}
-
-		public static Vector2 Perpendicular(Vector2 pDirection)
-		{
-			return new Vector2(-pDirection.y, pDirection.x);
-		}
-
-		public static Vector2 Reflect(Vector2 pDirection, Vector2 pNormal)
-		{
-			return pDirection - 2f * Dot(pDirection, pNormal) * pNormal;
-		}
-
 		public static Vector2 Min(Vector2 pA, Vector2 pB)
 		{
 			return new Vector2(Mathf.Min(pA.x, pB.x), Mathf.Min(pA.y, pB.y));
@@ -171,8 +121,6 @@ namespace UnityEngine
 
 		public static Vector2 operator +(Vector2 pA, Vector2 pB) { return new Vector2(pA.x + pB.x, pA.y + pB.y); }
 		public static Vector2 operator -(Vector2 pA, Vector2 pB) { return new Vector2(pA.x - pB.x, pA.y - pB.y); }
-		public static Vector2 operator *(Vector2 pA, Vector2 pB) { return new Vector2(pA.x * pB.x, pA.y * pB.y); }
-		public static Vector2 operator /(Vector2 pA, Vector2 pB) { return new Vector2(pA.x / pB.x, pA.y / pB.y); }
 		public static Vector2 operator -(Vector2 pA) { return new Vector2(-pA.x, -pA.y); }
 		public static Vector2 operator *(Vector2 pA, float pD) { return new Vector2(pA.x * pD, pA.y * pD); }
 		public static Vector2 operator *(float pD, Vector2 pA) { return new Vector2(pA.x * pD, pA.y * pD); }

@@ -5,13 +5,6 @@ namespace UnityEngine
 {
 	public sealed class PhysicsMaterial2D : Object
 	{
-		public float friction = 0.4f;
-		public float bounciness;
-
-		public PhysicsMaterial2D()
-		{
-		}
-
 		public PhysicsMaterial2D(string pName)
 		{
 			name = pName;

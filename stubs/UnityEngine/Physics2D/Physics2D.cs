@@ -35,24 +35,9 @@ namespace UnityEngine
 			get { return mDistance; }
 		}
 
-		public float fraction
-		{
-			get { return mFraction; }
-		}
-
 		public Collider2D collider
 		{
 			get { return mCollider; }
-		}
-
-		public Transform transform
-		{
-			get { return mCollider == null ? null : mCollider.transform; }
-		}
-
-		public Rigidbody2D rigidbody
-		{
-			get { return mCollider == null ? null : mCollider.attachedRigidbody; }
 		}
 
 		public static implicit operator bool(RaycastHit2D pHit)
@@ -77,19 +62,9 @@ namespace UnityEngine
 			get { return mRelativeVelocity; }
 		}
 
-		public Collider2D collider
-		{
-			get { return mCollider; }
-		}
-
 		public Rigidbody2D rigidbody
 		{
 			get { return mCollider == null ? null : mCollider.attachedRigidbody; }
-		}
-
-		public GameObject gameObject
-		{
-			get { return mCollider == null ? null : mCollider.gameObject; }
 		}
 	}
 

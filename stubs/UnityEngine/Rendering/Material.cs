@@ -69,12 +69,6 @@ namespace UnityEngine
 			mFloats[pName] = pValue;
 		}
 
-		public float GetFloat(string pName)
-		{
-			float lValue;
-			return mFloats.TryGetValue(pName, out lValue) ? lValue : 0f;
-		}
-
 		public void SetTextureOffset(string pName, Vector2 pValue)
 		{
 			mOffsets[pName] = pValue;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's ParticleSystem: keeps its main and emission settings (the module structs write through to it) and whether it plays.
+// Stand-in for Unity's ParticleSystem: keeps its main and emission settings (the module structs write through to it).
 namespace UnityEngine
 {
 	public sealed class ParticleSystem : Component
@@ -10,17 +10,6 @@ namespace UnityEngine
 			public MinMaxGradient(Color pColor)
 			{
 				mColor = pColor;
-			}
-
-			public Color color
-			{
-				get { return mColor; }
-				set { mColor = value; }
-			}
-
-			public static implicit operator MinMaxGradient(Color pColor)
-			{
-				return new MinMaxGradient(pColor);
 			}
 		}
 
@@ -79,7 +68,6 @@ namespace UnityEngine
 		private MinMaxGradient mStartColor = new MinMaxGradient(Color.white);
 		private bool mEmissionEnabled = true;
 		private float mRateOverTimeMultiplier = 10f;
-		private bool mPlaying;
 
 		public MainModule main
 		{
@@ -91,14 +79,8 @@ namespace UnityEngine
 			get { return new EmissionModule(this); }
 		}
 
-		public bool isPlaying
-		{
-			get { return mPlaying; }
-		}
-
 		public void Play()
 		{
-			mPlaying = true;
 		}
 	}
 }

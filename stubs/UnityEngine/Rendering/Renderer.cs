@@ -1,6 +1,4 @@
 // Stand-in for Unity's Renderer, SpriteRenderer and LineRenderer: they keep what is set on them; nothing is drawn.
-using System;
-
 namespace UnityEngine
 {
 	public class Renderer : Component
@@ -10,16 +8,6 @@ namespace UnityEngine
 
 		public bool enabled = true;
 		public int sortingOrder;
-
-		public Material sharedMaterial
-		{
-			get { return mSharedMaterial; }
-			set
-			{
-				mSharedMaterial = value;
-				mInstanced = false;
-			}
-		}
 
 		/// <summary>Like Unity, the first read gives this renderer its own copy of the shared material.</summary>
 		public Material material
@@ -67,12 +55,6 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		private Vector3[] mPositions = new Vector3[0];
-
-		public int positionCount
-		{
-			get { return mPositions.Length; }
-			set { Array.Resize(ref mPositions, Math.Max(0, value)); }
-		}
 
 		public void SetPositions(Vector3[] pPositions)
 		{

@@ -6,17 +6,8 @@ namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		private float mAspect = -1f;
-
 		public float orthographicSize = 5f;
 		public bool orthographic;
-		public Color backgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
-
-		public float aspect
-		{
-			get { return mAspect > 0f ? mAspect : (float)Screen.width / Screen.height; }
-			set { mAspect = value; }
-		}
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera", else the first enabled camera.</summary>
 		public static Camera main

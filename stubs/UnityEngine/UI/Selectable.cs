@@ -76,16 +76,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public float maxValue
-		{
-			get { return mMaxValue; }
-			set
-			{
-				mMaxValue = value;
-				Set(mValue);
-			}
-		}
-
 		public float value
 		{
 			get { return mValue; }
@@ -109,10 +99,6 @@ namespace UnityEngine.UI
 		public class OptionData
 		{
 			public string text;
-
-			public OptionData()
-			{
-			}
 
 			public OptionData(string pText)
 			{
@@ -147,6 +133,5 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		public string text = "";
 	}
 }
