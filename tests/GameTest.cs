@@ -4,6 +4,7 @@ using System.Reflection;
 using GooglePlayGames;
 using Host;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -43,6 +44,16 @@ namespace Tests
 		protected static void SetStatic(Type pType, string pField, object pValue)
 		{
 			pType.GetField(pField, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, pValue);
+		}
+
+		protected static string TextOf(string pName)
+		{
+			return Session.Find(pName).GetComponent<Text>().text;
+		}
+
+		protected static string LabelOf(string pButton)
+		{
+			return Session.Find(pButton).transform.Find("Text").GetComponent<Text>().text;
 		}
 
 		protected Session StartGame()

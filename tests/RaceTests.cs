@@ -15,11 +15,6 @@ namespace Tests
 	/// <summary>A round raced to the finish: checkpoints and records, the tally, the race finished screen, pause, crash and recovery.</summary>
 	public class RaceTests : GameTest
 	{
-		private static string TextOf(string pName)
-		{
-			return Session.Find(pName).GetComponent<Text>().text;
-		}
-
 		private static Color DigitColor(int pStage, string pDigit = "UpperPanel/Secs_0")
 		{
 			return Session.Find("TimingStage_" + pStage).transform.Find(pDigit).GetComponent<SpriteRenderer>().color;

@@ -32,19 +32,9 @@ namespace Tests
 			return lSession;
 		}
 
-		private static string TextOf(string pName)
-		{
-			return Session.Find(pName).GetComponent<Text>().text;
-		}
-
 		private static Button ButtonOf(string pName)
 		{
 			return Session.Find(pName).GetComponent<Button>();
-		}
-
-		private static string LabelOf(string pButton)
-		{
-			return ButtonOf(pButton).GetComponentInChildren<Text>().text;
 		}
 
 		private static bool ShopOpen()

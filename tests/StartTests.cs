@@ -11,11 +11,6 @@ namespace Tests
 	/// <summary>The intro, the Google Play sign-in and the main menu.</summary>
 	public class StartTests : GameTest
 	{
-		private static string UserText()
-		{
-			return Session.Find("TextUserData").GetComponent<Text>().text;
-		}
-
 		[Fact]
 		public void IntroSignsInAndGoesToTheMainMenu()
 		{
@@ -24,7 +19,7 @@ namespace Tests
 			Assert.Equal("000_Intro", SceneManager.GetActiveScene().name);
 			lSession.Wait(1f);
 			Assert.Equal("000_MainMenuFinal", SceneManager.GetActiveScene().name);
-			Assert.Equal("User: " + PlayGamesPlatform.Instance.localUser.userName, UserText());
+			Assert.Equal("User: " + PlayGamesPlatform.Instance.localUser.userName, TextOf("TextUserData"));
 			Assert.Null(Session.Find("PanelUserNotLoggedIn"));
 			Assert.Empty(Engine.Exceptions);
 		}
@@ -56,7 +51,7 @@ namespace Tests
 			Assert.Equal("000_Intro", SceneManager.GetActiveScene().name);
 			lSession.Wait(0.5f);
 			Assert.Equal("000_MainMenuFinal", SceneManager.GetActiveScene().name);
-			Assert.Equal("Sign in...", UserText());
+			Assert.Equal("Sign in...", TextOf("TextUserData"));
 			Assert.NotNull(Session.Find("PanelUserNotLoggedIn"));
 		}
 
@@ -67,11 +62,11 @@ namespace Tests
 			Session lSession = StartGame();
 			lSession.Wait(6.5f);
 			lSession.Execute("click ButtonSignIn");
-			Assert.Equal("Sign in...", UserText());
+			Assert.Equal("Sign in...", TextOf("TextUserData"));
 
 			lSession.Execute("signin on");
 			lSession.Execute("click ButtonSignIn");
-			Assert.StartsWith("User: ", UserText());
+			Assert.StartsWith("User: ", TextOf("TextUserData"));
 			Assert.Null(Session.Find("PanelUserNotLoggedIn"));
 		}
 	}

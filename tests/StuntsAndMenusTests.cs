@@ -16,16 +16,6 @@ namespace Tests
 	{
 		private const string Rival = "rival";
 
-		private static string TextOf(string pName)
-		{
-			return Session.Find(pName).GetComponent<Text>().text;
-		}
-
-		private static string LabelOf(string pButton)
-		{
-			return Session.Find(pButton).transform.Find("Text").GetComponent<Text>().text;
-		}
-
 		private static string StuntTime()
 		{
 			return TextOf("LabelStuntTimeCounter");
