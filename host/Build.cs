@@ -23,6 +23,14 @@ namespace Host
 			return Object(pName, pParent == null ? null : pParent.transform, pComponents);
 		}
 
+		/// <summary>An object placed at x y relative to its parent.</summary>
+		public static GameObject Child(string pName, GameObject pParent, float pX, float pY, params Type[] pComponents)
+		{
+			GameObject lChild = Object(pName, pParent, pComponents);
+			lChild.transform.localPosition = new Vector3(pX, pY, 0f);
+			return lChild;
+		}
+
 		public static GameObject At(GameObject pObject, float pX, float pY)
 		{
 			pObject.transform.position = new Vector3(pX, pY, 0f);
@@ -60,6 +68,18 @@ namespace Host
 		public static Image Image(GameObject pParent, string pName)
 		{
 			return Object(pName, pParent, typeof(RectTransform)).AddComponent<Image>();
+		}
+
+		/// <summary>Fills a script's location logo fields (IguazuSprite ... ChinaSprite), one per WorldMap location.</summary>
+		public static void SetLocationLogos(MonoBehaviour pScript, string pSpritePrefix)
+		{
+			foreach (WorldMap.eLocation lLocation in Enum.GetValues(typeof(WorldMap.eLocation)))
+			{
+				if (lLocation != WorldMap.eLocation.None)
+				{
+					pScript.GetType().GetField(lLocation + "Sprite").SetValue(pScript, Sprite.CreatePlaceholder(pSpritePrefix + lLocation));
+				}
+			}
 		}
 
 		public static AudioSource Audio(GameObject pObject, string pClip, float pLength, bool pLoop = false)

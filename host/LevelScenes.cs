@@ -96,12 +96,18 @@ namespace Host
 		private static void StartLight()
 		{
 			GameObject lLight = Build.At(Build.Object("Semaforo", (Transform)null), 3f, 3f);
-			Build.Object("RedLight", lLight, typeof(LensFlare));
-			Build.Object("YellowLight", lLight, typeof(LensFlare));
-			Build.Object("GreenLight", lLight, typeof(LensFlare));
+			SemaforoLights(lLight);
 			Build.Audio(lLight, "Beep_Start_Low", 0.3f);
 			Build.Audio(lLight, "Beep_Start_High", 0.6f);
 			lLight.AddComponent<SemaforoStartRace>();
+		}
+
+		/// <summary>The red, yellow and green lights a traffic light script finds by name.</summary>
+		public static void SemaforoLights(GameObject pSemaforo)
+		{
+			Build.Object("RedLight", pSemaforo, typeof(LensFlare));
+			Build.Object("YellowLight", pSemaforo, typeof(LensFlare));
+			Build.Object("GreenLight", pSemaforo, typeof(LensFlare));
 		}
 
 		/// <summary>
@@ -128,7 +134,7 @@ namespace Host
 		}
 
 		/// <summary>A BoxCollider2D covering the given world rectangle, whatever the object's position.</summary>
-		private static BoxCollider2D Box(GameObject pObject, float pMinX, float pMaxX, float pMinY, float pMaxY, bool pTrigger)
+		public static BoxCollider2D Box(GameObject pObject, float pMinX, float pMaxX, float pMinY, float pMaxY, bool pTrigger)
 		{
 			BoxCollider2D lBox = pObject.AddComponent<BoxCollider2D>();
 			Vector3 lOrigin = pObject.transform.position;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 namespace Host
@@ -78,14 +77,14 @@ namespace Host
 		{
 			GameObject lPlayer = Build.Object("Player1_Prefab", (Transform)null, typeof(PlayerRelocator));
 
-			GameObject lBike = Part(lPlayer, "Bike1_Main", 0f, 0f, typeof(Rigidbody2D), typeof(PolygonCollider2D), typeof(BikeScript));
+			GameObject lBike = Build.Child("Bike1_Main", lPlayer, 0f, 0f, typeof(Rigidbody2D), typeof(PolygonCollider2D), typeof(BikeScript));
 			BikeScript lBikeScript = lBike.GetComponent<BikeScript>();
 			Rigidbody2D lBikeBody = lBike.GetComponent<Rigidbody2D>();
 			BikeSkin(lBike, lBikeScript, eBikeSprite.Body);
-			Part(lBike, "Spotlight", 0.9f, 0.3f, typeof(Light));
+			Build.Child("Spotlight", lBike, 0.9f, 0.3f, typeof(Light));
 
-			GameObject lFrontWheel = Part(lPlayer, "FrontWheel", WheelX, WheelY, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(FrontWheel));
-			GameObject lRearWheel = Part(lPlayer, "RearWheel", -WheelX, WheelY, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(TractionWheel));
+			GameObject lFrontWheel = Build.Child("FrontWheel", lPlayer, WheelX, WheelY, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(FrontWheel));
+			GameObject lRearWheel = Build.Child("RearWheel", lPlayer, -WheelX, WheelY, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(TractionWheel));
 			Rigidbody2D lFrontBody = lFrontWheel.GetComponent<Rigidbody2D>();
 			Rigidbody2D lRearBody = lRearWheel.GetComponent<Rigidbody2D>();
 			Joint<WheelJoint2D>(lBike, lFrontBody, WheelX, WheelY);
@@ -94,7 +93,7 @@ namespace Host
 
 			Sprite lWheelNormal = Sprite.CreatePlaceholder("Wheel");
 			Sprite lWheelQuad = Sprite.CreatePlaceholder("WheelQuad");
-			GameObject lFork = Part(lBike, "FakeVisuals_SuspFront", WheelX, WheelY, typeof(FakeVisuals_SuspFront));
+			GameObject lFork = Build.Child("FakeVisuals_SuspFront", lBike, WheelX, WheelY, typeof(FakeVisuals_SuspFront));
 			BikeSkin(lFork, lBikeScript, eBikeSprite.Fork);
 			FakeVisuals_SuspFront lForkVisuals = lFork.GetComponent<FakeVisuals_SuspFront>();
 			lForkVisuals.RigidBody = lFrontBody;
@@ -104,7 +103,7 @@ namespace Host
 			lFrontVisuals.WheelNormal = lWheelNormal;
 			lFrontVisuals.WheelQuad = lWheelQuad;
 
-			GameObject lSwingarm = Part(lBike, "FakeVisuals_SuspBack", -0.1f, -0.3f, typeof(FakeVisuals_SuspBack));
+			GameObject lSwingarm = Build.Child("FakeVisuals_SuspBack", lBike, -0.1f, -0.3f, typeof(FakeVisuals_SuspBack));
 			BikeSkin(lSwingarm, lBikeScript, eBikeSprite.Swingarm);
 			lSwingarm.GetComponent<FakeVisuals_SuspBack>().RigidBody = lRearBody;
 			FakeVisuals_RearWheel lRearVisuals = WheelVisual<FakeVisuals_RearWheel>(lSwingarm, "FakeVisuals_RearWheel", -WheelX + 0.1f, WheelY + 0.3f);
@@ -115,7 +114,7 @@ namespace Host
 			Shadow(lPlayer, "WheelShadowFront", WheelX, WheelShadow.eWheelToFollow.Front);
 			Shadow(lPlayer, "WheelShadowRear", -WheelX, WheelShadow.eWheelToFollow.Rear);
 
-			GameObject lRiderObject = Part(lPlayer, "Rider", -0.15f, 0.8f, typeof(Rigidbody2D), typeof(Rider));
+			GameObject lRiderObject = Build.Child("Rider", lPlayer, -0.15f, 0.8f, typeof(Rigidbody2D), typeof(Rider));
 			Rider lRider = lRiderObject.GetComponent<Rider>();
 			Rigidbody2D lRiderBody = lRiderObject.GetComponent<Rigidbody2D>();
 			RiderSkin(lRiderObject, lRider, eRiderSprite.Body);
@@ -125,35 +124,26 @@ namespace Host
 			LeanJoint(lRiderObject, lBikeBody, -0.7f);
 
 			GameObject lHead = RiderPart(lPlayer, lRider, "RiderParts_Head", -0.05f, 1.45f, eRiderSprite.Head, lRiderBody);
-			lHead.AddComponent<AudioSource>().clip = new AudioClip("Ouch", 0.5f);
+			Build.Audio(lHead, "Ouch", 0.5f);
 			lHead.AddComponent<RiderVitalPartCollision>();
 			RiderPart(lPlayer, lRider, "RiderParts_LowerArm", 0.35f, 0.75f, eRiderSprite.LowerArm, lBikeBody);
 			RiderPart(lPlayer, lRider, "RiderParts_LowerArm_Back", 0.3f, 0.7f, eRiderSprite.LowerArmBack, lBikeBody);
 			RiderPart(lPlayer, lRider, "RiderParts_Foot", -0.05f, 0.05f, eRiderSprite.Foot, lBikeBody);
 
-			GameObject lComic = Part(lPlayer, "NoHandsComicDisplay", 3f, 2.5f);
+			GameObject lComic = Build.Child("NoHandsComicDisplay", lPlayer, 3f, 2.5f);
 			lComic.AddComponent<SpriteRenderer>().sprite = Sprite.CreatePlaceholder("NoHandsComic");
 			lComic.GetComponent<SpriteRenderer>().enabled = false;
 			lComic.AddComponent<NoHandsComicDisplay>().YahooClip = new AudioClip("Yahoo", 1f);
 
-			GameObject lAudio = Part(lPlayer, "BikeAudio", 0f, 0f, typeof(BikeAudioMixer));
+			GameObject lAudio = Build.Child("BikeAudio", lPlayer, 0f, 0f, typeof(BikeAudioMixer));
 			foreach (string lEngine in sEngines)
 			{
 				foreach (string lSound in sEngineSounds)
 				{
-					AudioSource lSource = lAudio.AddComponent<AudioSource>();
-					lSource.clip = new AudioClip(lEngine + "_" + lSound, 4f);
-					lSource.loop = lSound.StartsWith("Idle") || lSound.StartsWith("RevUp");
+					Build.Audio(lAudio, lEngine + "_" + lSound, 4f, lSound.StartsWith("Idle") || lSound.StartsWith("RevUp"));
 				}
 			}
 			return lPlayer;
-		}
-
-		private static GameObject Part(GameObject pParent, string pName, float pX, float pY, params Type[] pComponents)
-		{
-			GameObject lPart = Build.Object(pName, pParent, pComponents);
-			lPart.transform.localPosition = new Vector3(pX, pY, 0f);
-			return lPart;
 		}
 
 		private static T Joint<T>(GameObject pPart, Rigidbody2D pConnectedBody, float pAnchorX, float pAnchorY) where T : AnchoredJoint2D
@@ -190,7 +180,7 @@ namespace Host
 		/// <summary>A rider body part hinged to pJointBody at its own origin.</summary>
 		private static GameObject RiderPart(GameObject pPlayer, Rider pRider, string pName, float pX, float pY, eRiderSprite pSprite, Rigidbody2D pJointBody)
 		{
-			GameObject lPart = Part(pPlayer, pName, pX, pY, typeof(Rigidbody2D));
+			GameObject lPart = Build.Child(pName, pPlayer, pX, pY, typeof(Rigidbody2D));
 			Joint<HingeJoint2D>(lPart, pJointBody, 0f, 0f);
 			RiderSkin(lPart, pRider, pSprite);
 			return lPart;
@@ -199,14 +189,14 @@ namespace Host
 		/// <summary>A wheel sprite with its "BackWheel" twin, shown for the quad.</summary>
 		private static T WheelVisual<T>(GameObject pParent, string pName, float pX, float pY) where T : MonoBehaviour
 		{
-			GameObject lWheel = Part(pParent, pName, pX, pY, typeof(SpriteRenderer));
-			Part(lWheel, "BackWheel", 0.15f, 0.15f, typeof(SpriteRenderer));
+			GameObject lWheel = Build.Child(pName, pParent, pX, pY, typeof(SpriteRenderer));
+			Build.Child("BackWheel", lWheel, 0.15f, 0.15f, typeof(SpriteRenderer));
 			return lWheel.AddComponent<T>();
 		}
 
 		private static void Shadow(GameObject pPlayer, string pName, float pX, WheelShadow.eWheelToFollow pWheel)
 		{
-			GameObject lShadow = Part(pPlayer, pName, pX, WheelY - 0.4f, typeof(SpriteRenderer));
+			GameObject lShadow = Build.Child(pName, pPlayer, pX, WheelY - 0.4f, typeof(SpriteRenderer));
 			lShadow.GetComponent<SpriteRenderer>().sprite = Sprite.CreatePlaceholder("WheelShadow");
 			lShadow.AddComponent<WheelShadow>().WheelToFollow = pWheel;
 		}

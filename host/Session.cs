@@ -86,14 +86,28 @@ namespace Host
 			return null;
 		}
 
-		private static T FindComponent<T>(string pName) where T : Component
+		private static GameObject FindOnScreen(string pName)
 		{
 			GameObject lObject = Find(pName);
 			if (lObject == null)
 			{
 				throw new ArgumentException("nothing named '" + pName + "' is on screen");
 			}
-			T lComponent = lObject.GetComponent<T>();
+			return lObject;
+		}
+
+		/// <summary>Delivers an engine event (OnMouseDown, OnCollisionEnter2D...) to every behaviour on the object.</summary>
+		private static void SendEvent(GameObject pObject, string pEvent, object pArgument = null)
+		{
+			foreach (MonoBehaviour lBehaviour in pObject.GetComponents<MonoBehaviour>())
+			{
+				Engine.SendEvent(lBehaviour, pEvent, pArgument);
+			}
+		}
+
+		private static T FindComponent<T>(string pName) where T : Component
+		{
+			T lComponent = FindOnScreen(pName).GetComponent<T>();
 			if (lComponent == null)
 			{
 				throw new ArgumentException("'" + pName + "' is not a " + typeof(T).Name);
@@ -229,11 +243,7 @@ namespace Host
 		/// <summary>Holds a finger on a touch control: a button goes down, a slider is touched at the fraction of its width.</summary>
 		private void Press(string pName, float pFraction)
 		{
-			GameObject lObject = Find(pName);
-			if (lObject == null)
-			{
-				throw new ArgumentException("nothing named '" + pName + "' is on screen");
-			}
+			GameObject lObject = FindOnScreen(pName);
 			TouchInputButton lButton = lObject.GetComponent<TouchInputButton>();
 			if (lButton != null)
 			{
@@ -259,20 +269,10 @@ namespace Host
 		/// <summary>A tap on a world object: the engine's OnMouseDown, then OnMouseUp.</summary>
 		private void Tap(string pName)
 		{
-			GameObject lObject = Find(pName);
-			if (lObject == null)
-			{
-				throw new ArgumentException("nothing named '" + pName + "' is on screen");
-			}
-			foreach (MonoBehaviour lBehaviour in lObject.GetComponents<MonoBehaviour>())
-			{
-				Engine.SendEvent(lBehaviour, "OnMouseDown");
-			}
+			GameObject lObject = FindOnScreen(pName);
+			SendEvent(lObject, "OnMouseDown");
 			Engine.RunFrame(FrameTime);
-			foreach (MonoBehaviour lBehaviour in lObject.GetComponents<MonoBehaviour>())
-			{
-				Engine.SendEvent(lBehaviour, "OnMouseUp");
-			}
+			SendEvent(lObject, "OnMouseUp");
 			Engine.RunFrame(FrameTime);
 		}
 
@@ -301,16 +301,7 @@ namespace Host
 		/// <summary>A hit on a body part at the given relative speed, as the physics would deliver it.</summary>
 		private static void Hit(string pName, float pSpeed)
 		{
-			GameObject lObject = Find(pName);
-			if (lObject == null)
-			{
-				throw new ArgumentException("nothing named '" + pName + "' is on screen");
-			}
-			Collision2D lCollision = new Collision2D(null, new Vector2(0f, pSpeed));
-			foreach (MonoBehaviour lBehaviour in lObject.GetComponents<MonoBehaviour>())
-			{
-				Engine.SendEvent(lBehaviour, "OnCollisionEnter2D", lCollision);
-			}
+			SendEvent(FindOnScreen(pName), "OnCollisionEnter2D", new Collision2D(null, new Vector2(0f, pSpeed)));
 		}
 
 		/// <summary>The active scene and the texts on screen, as the host prints them after each command.</summary>

@@ -46,14 +46,7 @@ namespace Host
 		{
 			GameObject lCanvas = Build.Object("CanvasLeaderBoardsScene", (Transform)null, typeof(RectTransform), typeof(Canvas));
 			CanvasLeaderBoardsScene lScene = lCanvas.AddComponent<CanvasLeaderBoardsScene>();
-			lScene.IguazuSprite = Sprite.CreatePlaceholder("LogoIguazu");
-			lScene.AustraliaSprite = Sprite.CreatePlaceholder("LogoAustralia");
-			lScene.ArgentinaSprite = Sprite.CreatePlaceholder("LogoArgentina");
-			lScene.YosemiteSprite = Sprite.CreatePlaceholder("LogoYosemite");
-			lScene.SanFranciscoSprite = Sprite.CreatePlaceholder("LogoSanFrancisco");
-			lScene.SpainSprite = Sprite.CreatePlaceholder("LogoSpain");
-			lScene.CancunSprite = Sprite.CreatePlaceholder("LogoCancun");
-			lScene.ChinaSprite = Sprite.CreatePlaceholder("LogoChina");
+			Build.SetLocationLogos(lScene, "Logo");
 
 			LeaderboardPanel.Create(lCanvas, false);
 

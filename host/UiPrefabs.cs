@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,8 +6,6 @@ namespace Host
 	/// <summary>The gameplay, pause menu and race finished canvases, with their animation clips.</summary>
 	public static partial class UiPrefabs
 	{
-		private static readonly string[] sLogoLocations = { "Iguazu", "Australia", "Argentina", "Yosemite", "SanFrancisco", "Spain", "Cancun", "China" };
-
 		public static void Register()
 		{
 			Resources.RegisterPrefab("UIPreFABs/CanvasGameplayFE_Prefab", GameplayCanvas);
@@ -37,16 +34,6 @@ namespace Host
 			((RectTransform)pObject.transform).sizeDelta = new Vector2(pWidth, pHeight);
 			pObject.transform.position = new Vector3(pX, pY, 0f);
 			return pObject;
-		}
-
-		/// <summary>Fills the eight location logo fields (IguazuSprite ... ChinaSprite) the menus and displays share.</summary>
-		private static void SetLocationLogos(MonoBehaviour pScript)
-		{
-			foreach (string lLocation in sLogoLocations)
-			{
-				FieldInfo lField = pScript.GetType().GetField(lLocation + "Sprite");
-				lField.SetValue(pScript, Sprite.CreatePlaceholder("Logo_" + lLocation));
-			}
 		}
 
 		private static GameObject GameplayCanvas()
@@ -91,7 +78,7 @@ namespace Host
 			Build.Image(lStart, "Logo");
 			Build.Label(lStart, "RoundText", "");
 			lStart.AddComponent<Animator>().DefaultState = "LevelStartDisplay";
-			SetLocationLogos(lStart.AddComponent<LevelStartDisplay>());
+			Build.SetLocationLogos(lStart.AddComponent<LevelStartDisplay>(), "Logo_");
 
 			Build.Label(lCanvas, "LabelDebugFPS", "").gameObject.SetActive(false);
 

@@ -12,7 +12,7 @@ namespace Host
 		{
 			GameObject lCanvas = ScreenCanvas("CanvasPauseMenu_Prefab");
 			PauseMenu lMenu = lCanvas.AddComponent<PauseMenu>();
-			SetLocationLogos(lMenu);
+			Build.SetLocationLogos(lMenu, "Logo_");
 
 			GameObject lBackground = MenuBackground(lCanvas);
 			Build.Button(lBackground, "ButtonPauseMenuContinue", lMenu.ContinueClicked, "CONTINUE", LocalizedStringCollection.eStringID.ID_CONTINUE);
@@ -32,7 +32,7 @@ namespace Host
 			lAnimator.updateMode = AnimatorUpdateMode.UnscaledTime;
 			lAnimator.DefaultState = RaceFinishedState;
 			PauseMenuRaceFinished lMenu = lCanvas.AddComponent<PauseMenuRaceFinished>();
-			SetLocationLogos(lMenu);
+			Build.SetLocationLogos(lMenu, "Logo_");
 
 			GameObject lBackground = MenuBackground(lCanvas);
 			Build.Button(lBackground, "ButtonPauseMenuContinue", lMenu.ContinueClicked, "CONTINUE", LocalizedStringCollection.eStringID.ID_CONTINUE);

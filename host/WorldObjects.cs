@@ -81,21 +81,11 @@ namespace Host
 			return Host.Build.At(Host.Build.Object(pName, (Transform)null, pComponents), pX, pY);
 		}
 
-		private static GameObject Child(string pName, GameObject pParent, float pX, float pY, params Type[] pComponents)
-		{
-			GameObject lChild = Host.Build.Object(pName, pParent, pComponents);
-			lChild.transform.localPosition = new Vector3(pX, pY, 0f);
-			return lChild;
-		}
-
 		/// <summary>A trigger box standing on the ground (y = 0 to ZoneHeight), centred pOffsetX from the object.</summary>
 		private static BoxCollider2D Zone(GameObject pObject, float pOffsetX, float pWidth)
 		{
-			BoxCollider2D lBox = pObject.AddComponent<BoxCollider2D>();
-			lBox.size = new Vector2(pWidth, ZoneHeight);
-			lBox.offset = new Vector2(pOffsetX, ZoneHeight / 2f - pObject.transform.position.y);
-			lBox.isTrigger = true;
-			return lBox;
+			float lX = pObject.transform.position.x + pOffsetX;
+			return LevelScenes.Box(pObject, lX - pWidth / 2f, lX + pWidth / 2f, 0f, ZoneHeight, true);
 		}
 
 		private static GameObject SpriteObject(string pName, float pX, float pY, int pWidth = 100, int pHeight = 100)
@@ -108,10 +98,8 @@ namespace Host
 		/// <summary>A Semaforo child with its three lights, as the forklift and the zip line read it.</summary>
 		private static void TrafficLight(GameObject pParent, float pX, float pY)
 		{
-			GameObject lLight = Child("Semaforo", pParent, pX, pY);
-			Host.Build.Object("RedLight", lLight, typeof(LensFlare));
-			Host.Build.Object("YellowLight", lLight, typeof(LensFlare));
-			Host.Build.Object("GreenLight", lLight, typeof(LensFlare));
+			GameObject lLight = Host.Build.Child("Semaforo", pParent, pX, pY);
+			LevelScenes.SemaforoLights(lLight);
 			lLight.AddComponent<Semaforo>();
 		}
 
@@ -125,18 +113,10 @@ namespace Host
 			lSurfaces.layer = LayerMask.NameToLayer("Floor");
 			for (int i = 0; i < Surfaces.Length; i++)
 			{
-				Floor(lSurfaces, SurfacesMinX + i * SurfaceWidth, SurfacesMinX + (i + 1) * SurfaceWidth).sharedMaterial = new PhysicsMaterial2D(Surfaces[i]);
+				LevelScenes.Box(lSurfaces, SurfacesMinX + i * SurfaceWidth, SurfacesMinX + (i + 1) * SurfaceWidth, -1f, 0f, false).sharedMaterial = new PhysicsMaterial2D(Surfaces[i]);
 			}
-			Floor(lSurfaces, LevelScenes.GroundMaxX, SurfacesMinX);
-			Floor(lSurfaces, SurfacesMinX + Surfaces.Length * SurfaceWidth, LevelScenes.LayoutMaxX);
-		}
-
-		private static BoxCollider2D Floor(GameObject pObject, float pMinX, float pMaxX)
-		{
-			BoxCollider2D lBox = pObject.AddComponent<BoxCollider2D>();
-			lBox.size = new Vector2(pMaxX - pMinX, 1f);
-			lBox.offset = new Vector2((pMinX + pMaxX) / 2f - pObject.transform.position.x, -0.5f);
-			return lBox;
+			LevelScenes.Box(lSurfaces, LevelScenes.GroundMaxX, SurfacesMinX, -1f, 0f, false);
+			LevelScenes.Box(lSurfaces, SurfacesMinX + Surfaces.Length * SurfaceWidth, LevelScenes.LayoutMaxX, -1f, 0f, false);
 		}
 
 		private static void Forklift()
@@ -144,8 +124,8 @@ namespace Host
 			GameObject lForklift = Root("Forklift", ForkliftX, 0f);
 			Host.Build.Audio(lForklift, "Forklift", 2f);
 			TrafficLight(lForklift, -3f, 5f);
-			Child("Pilares", lForklift, 0f, -1f);
-			GameObject lCesta = Child("Cesta", lForklift, 0f, ZoneHeight / 2f, typeof(Rigidbody2D));
+			Host.Build.Child("Pilares", lForklift, 0f, -1f);
+			GameObject lCesta = Host.Build.Child("Cesta", lForklift, 0f, ZoneHeight / 2f, typeof(Rigidbody2D));
 			lCesta.AddComponent<BoxCollider2D>().size = new Vector2(4f, ZoneHeight);
 			lForklift.AddComponent<Forklift>();
 		}
@@ -156,14 +136,14 @@ namespace Host
 			Zone(lTirolina, 0f, 4f);
 			Host.Build.Audio(lTirolina, "ZipLine", 1f, true);
 			TrafficLight(lTirolina, -3f, 5f);
-			GameObject lAnchor = Child("Anchor", lTirolina, 0f, 5f, typeof(Rigidbody2D), typeof(FixedJoint2D));
+			GameObject lAnchor = Host.Build.Child("Anchor", lTirolina, 0f, 5f, typeof(Rigidbody2D), typeof(FixedJoint2D));
 			Host.Build.Audio(lAnchor, "ZipLineBrake", 1f, true);
 			SliderJoint2D lSlider = lAnchor.AddComponent<SliderJoint2D>();
 			lSlider.angle = -15f;
 			lSlider.limits = new JointTranslationLimits2D { min = -ZipLineLength, max = 0f };
 			lSlider.connectedAnchor = lAnchor.transform.position;
 			lSlider.enabled = false;
-			Child("Sparks", lAnchor, 0f, 0f).SetActive(false);
+			Host.Build.Child("Sparks", lAnchor, 0f, 0f).SetActive(false);
 			lTirolina.AddComponent<Tirolina>();
 		}
 
@@ -173,7 +153,7 @@ namespace Host
 			GameObject lBalancin = Root("Balancin", BalancinX, 0f);
 			Zone(lBalancin, -3f, 6f);
 			Zone(lBalancin, 3f, 6f);
-			Child("BalancinPlatform", lBalancin, 0f, 0.5f, typeof(Rigidbody2D));
+			Host.Build.Child("BalancinPlatform", lBalancin, 0f, 0.5f, typeof(Rigidbody2D));
 			lBalancin.AddComponent<Balancin>();
 		}
 
@@ -181,7 +161,7 @@ namespace Host
 		private static void Pendulum()
 		{
 			GameObject lResetter = Root("PendulumResetter", PendulumX, 0f);
-			Child("ObstaclePendulum", lResetter, 0f, 3f, typeof(Rigidbody2D), typeof(DistanceJoint2D), typeof(LineRenderer), typeof(ObstaclePendulum));
+			Host.Build.Child("ObstaclePendulum", lResetter, 0f, 3f, typeof(Rigidbody2D), typeof(DistanceJoint2D), typeof(LineRenderer), typeof(ObstaclePendulum));
 			BodyResetter lBodyResetter = lResetter.AddComponent<BodyResetter>();
 			lBodyResetter.SavePosesInAwake = true;
 			foreach (GameObject lRoot in SceneManager.GetActiveScene().GetRootGameObjects())
@@ -197,8 +177,8 @@ namespace Host
 		private static void RotatingPlatform()
 		{
 			GameObject lPlatform = Root("RotatingPlatform", RotatingPlatformX, 3f, typeof(Rigidbody2D));
-			Child("RedLightLeft", lPlatform, -2f, 0f, typeof(Light));
-			Child("RedLightRight", lPlatform, 2f, 0f, typeof(Light));
+			Host.Build.Child("RedLightLeft", lPlatform, -2f, 0f, typeof(Light));
+			Host.Build.Child("RedLightRight", lPlatform, 2f, 0f, typeof(Light));
 			lPlatform.AddComponent<RotatingPlatform>();
 		}
 
@@ -207,12 +187,12 @@ namespace Host
 		{
 			GameObject lLoop = Root("Loop", LoopX, 0f);
 			lLoop.AddComponent<EdgeCollider2D>().points = Ring(4f, 4f);
-			EdgeCollider2D lInner = Child("LoopIN", lLoop, 0f, 0f).AddComponent<EdgeCollider2D>();
+			EdgeCollider2D lInner = Host.Build.Child("LoopIN", lLoop, 0f, 0f).AddComponent<EdgeCollider2D>();
 			lInner.points = Ring(4f, 3.5f);
 			lInner.enabled = false;
-			Child("TriggerIN", lLoop, -5f, 2f).AddComponent<BoxCollider2D>().size = new Vector2(2f, ZoneHeight);
-			Child("TriggerOUT", lLoop, 5f, 2f).AddComponent<BoxCollider2D>().size = new Vector2(2f, ZoneHeight);
-			Child("TriggerUP", lLoop, 0f, 8f).AddComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
+			Host.Build.Child("TriggerIN", lLoop, -5f, 2f).AddComponent<BoxCollider2D>().size = new Vector2(2f, ZoneHeight);
+			Host.Build.Child("TriggerOUT", lLoop, 5f, 2f).AddComponent<BoxCollider2D>().size = new Vector2(2f, ZoneHeight);
+			Host.Build.Child("TriggerUP", lLoop, 0f, 8f).AddComponent<BoxCollider2D>().size = new Vector2(2f, 2f);
 			foreach (BoxCollider2D lTrigger in lLoop.GetComponentsInChildren<BoxCollider2D>())
 			{
 				lTrigger.isTrigger = true;
@@ -237,7 +217,7 @@ namespace Host
 			GameObject lBocadillo = Root("BocadilloTutorial", BocadilloX, 0f);
 			Zone(lBocadillo, 0f, 4f);
 			Host.Build.Audio(lBocadillo, "Bocadillo", 0.5f);
-			GameObject lCanvas = Child("Bocadillo", lBocadillo, 0f, 5f, typeof(RectTransform), typeof(Canvas), typeof(Text));
+			GameObject lCanvas = Host.Build.Child("Bocadillo", lBocadillo, 0f, 5f, typeof(RectTransform), typeof(Canvas), typeof(Text));
 			GameObject lCounter = Host.Build.Object("ResetCounter", lCanvas, typeof(RectTransform));
 			Host.Build.Image(lCounter, "Filler");
 			Host.Build.Label(lCounter, "Text", "");
@@ -285,9 +265,9 @@ namespace Host
 		{
 			GameObject lMedals = Root("Medals", MedalsX, 3f);
 			Medals lScript = lMedals.AddComponent<Medals>();
-			lScript.GoldMedal = Child("GoldMedal", lMedals, -1f, 0f);
-			lScript.SilverMedal = Child("SilverMedal", lMedals, 0f, 0f);
-			lScript.BronzeMedal = Child("BronzeMedal", lMedals, 1f, 0f);
+			lScript.GoldMedal = Host.Build.Child("GoldMedal", lMedals, -1f, 0f);
+			lScript.SilverMedal = Host.Build.Child("SilverMedal", lMedals, 0f, 0f);
+			lScript.BronzeMedal = Host.Build.Child("BronzeMedal", lMedals, 1f, 0f);
 		}
 
 		private static void WalkingPlayer()

@@ -104,16 +104,7 @@ namespace GooglePlayGames
 			bool lSuccess = false;
 			if (mLocalUser.authenticated && !string.IsNullOrEmpty(pLeaderboardId))
 			{
-				Dictionary<string, PlayGamesScore> lBoard;
-				if (!mBoards.TryGetValue(pLeaderboardId, out lBoard))
-				{
-					lBoard = new Dictionary<string, PlayGamesScore>();
-					mBoards.Add(pLeaderboardId, lBoard);
-				}
-
-				PlayGamesScore lBest;
-				if (!lBoard.TryGetValue(mLocalUser.id, out lBest) || pScore < lBest.value)
-					lBoard[mLocalUser.id] = new PlayGamesScore(pLeaderboardId, mLocalUser.id, pScore, DateTime.Now, 0);
+				AddScore(pLeaderboardId, mLocalUser.id, pScore);
 				lSuccess = true;
 			}
 			Log("ReportScore " + pScore + " to " + pLeaderboardId + ": " + lSuccess);

@@ -5,13 +5,8 @@ public static class ZPlayerPrefs
 {
 	private const string ProtectedKeyMarker = "zpp:";
 
-	private static string mPassword = "";
-	private static string mSalt = "";
-
 	public static void Initialize(string pPassword, string pSalt)
 	{
-		mPassword = pPassword ?? "";
-		mSalt = pSalt ?? "";
 	}
 
 	public static bool HasKey(string pKey)

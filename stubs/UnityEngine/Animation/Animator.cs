@@ -1,5 +1,5 @@
 // Stand-in for Unity's Animator: plays clips the host registers per state name (length, loop, events sent by name to
-// the object as the clip's time passes them) and keeps its parameters, speed and enabled state. Nothing is animated.
+// the object as the clip's time passes them) and keeps its parameter names, speed and enabled state. Nothing is animated.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, AnimationClip> sClips = new Dictionary<string, AnimationClip>();
 
-		private readonly Dictionary<string, bool> mBools = new Dictionary<string, bool>();
-		private readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
 		private readonly List<string> mParameterNames = new List<string>();
 		private string mState;
 		private AnimationClip mClip;
@@ -61,13 +59,11 @@ namespace UnityEngine
 		public void SetBool(string pName, bool pValue)
 		{
 			AddParameterName(pName);
-			mBools[pName] = pValue;
 		}
 
 		public void SetFloat(string pName, float pValue)
 		{
 			AddParameterName(pName);
-			mFloats[pName] = pValue;
 		}
 
 		private void AddParameterName(string pName)

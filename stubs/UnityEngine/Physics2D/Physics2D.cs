@@ -8,16 +8,14 @@ namespace UnityEngine
 		private Vector2 mPoint;
 		private Vector2 mNormal;
 		private float mDistance;
-		private float mFraction;
 		private Collider2D mCollider;
 
-		internal RaycastHit2D(Collider2D pCollider, Vector2 pPoint, Vector2 pNormal, float pDistance, float pFraction)
+		internal RaycastHit2D(Collider2D pCollider, Vector2 pPoint, Vector2 pNormal, float pDistance)
 		{
 			mCollider = pCollider;
 			mPoint = pPoint;
 			mNormal = pNormal;
 			mDistance = pDistance;
-			mFraction = pFraction;
 		}
 
 		public Vector2 point
@@ -173,8 +171,7 @@ namespace UnityEngine
 			}
 			Vector2 lCenter = pOrigin + lDirection * lNear;
 			Vector2 lPoint = new Vector2(Mathf.Clamp(lCenter.x, lBoxMin.x, lBoxMax.x), Mathf.Clamp(lCenter.y, lBoxMin.y, lBoxMax.y));
-			float lFraction = pDistance > 0f ? lNear / pDistance : 0f;
-			pHit = new RaycastHit2D(pBox, lPoint, lNormal, lNear, lFraction);
+			pHit = new RaycastHit2D(pBox, lPoint, lNormal, lNear);
 			return true;
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Material: keeps its shader, colours, floats, textures and texture offsets/scales by property name.
+// Stand-in for Unity's Material: keeps its shader, colours, textures and texture offsets/scales by property name.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +8,6 @@ namespace UnityEngine
 		private const string MainTex = "_MainTex";
 
 		private readonly Dictionary<string, Color> mColors = new Dictionary<string, Color>();
-		private readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
 		private readonly Dictionary<string, Texture> mTextures = new Dictionary<string, Texture>();
 		private readonly Dictionary<string, Vector2> mOffsets = new Dictionary<string, Vector2>();
 		private readonly Dictionary<string, Vector2> mScales = new Dictionary<string, Vector2>();
@@ -25,7 +24,6 @@ namespace UnityEngine
 			name = pSource.name;
 			shader = pSource.shader;
 			mColors = new Dictionary<string, Color>(pSource.mColors);
-			mFloats = new Dictionary<string, float>(pSource.mFloats);
 			mTextures = new Dictionary<string, Texture>(pSource.mTextures);
 			mOffsets = new Dictionary<string, Vector2>(pSource.mOffsets);
 			mScales = new Dictionary<string, Vector2>(pSource.mScales);
@@ -66,7 +64,6 @@ namespace UnityEngine
 
 		public void SetFloat(string pName, float pValue)
 		{
-			mFloats[pName] = pValue;
 		}
 
 		public void SetTextureOffset(string pName, Vector2 pValue)
