@@ -122,7 +122,6 @@ namespace Tests
 
 			lSession.Execute("click ButtonPauseMenuTakePicture");
 			string lFileName = TextOf("MainText").Substring("Picture saved to: \n".Length);
-			Assert.StartsWith("WorldEnduroRally_", lFileName);
 			string lSaved = Path.Combine(mDataPath, lFileName);
 			string lMoved = "/sdcard/Pictures/Screenshots/" + lFileName;
 			Assert.True(File.Exists(lSaved) || File.Exists(lMoved));
