@@ -18,6 +18,7 @@ public class BikeAudioMixer : MonoBehaviour
 	private eBikeSound CurState;
 	private eBikeSound NextState;
 	private float mTransitionTime;
+	private float mCurTransitionLength;
 	private const float mTransitionLength = 0.2f;
 	private const float mTransitionLengthShort = 0.1f;
 	private const float mTransitionLengthLong = 0.5f;
@@ -218,6 +219,7 @@ public class BikeAudioMixer : MonoBehaviour
 		{
 			NextState = pNewState;
 			mTransitionTime = pTransitionLength;
+			mCurTransitionLength = pTransitionLength;
 			
 			if (NextState == BikeAudioMixer.eBikeSound.RevUpFullGas)
 			{
@@ -274,9 +276,8 @@ public class BikeAudioMixer : MonoBehaviour
 		{
 			mTransitionTime -= Time.deltaTime;
 			
-			// The fade always uses the 0.2 constant, so a 0.1 transition starts at half volume and
-			// a 0.5 one starts below zero.
-			float lCurVolume = (BikeAudioMixer.mTransitionLength - mTransitionTime) / BikeAudioMixer.mTransitionLength;
+			// The fade is measured against the length this transition was started with.
+			float lCurVolume = (mCurTransitionLength - mTransitionTime) / mCurTransitionLength;
 			
 			// The old and new volumes always add up to 1, which gives a linear crossfade.
 			mAudioSources[mCurrentBikeType][CurState].volume = GetVolume(1-lCurVolume);

@@ -274,17 +274,17 @@ public class BikeScript : GameComponentBase
 		{
 			float num4 = num3 - this.mRotation01;
 			this.mFlipCounter += num4;
-			// A flip fires after 0.75 of a turn (270 degrees), and the remainder carries over. A
-			// positive (counter-clockwise) delta is reported as a backflip.
+			// A flip fires after 0.75 of a turn (270 degrees), and each further flip a whole turn
+			// later. A positive (counter-clockwise) delta is reported as a backflip.
 			if (this.mFlipCounter >= 0.75f)
 			{
-				this.mFlipCounter -= 0.75f;
+				this.mFlipCounter -= 1f;
 				this.mFlipCounterNumTurns++;
 				this.FlipPerformed(true, this.mFlipCounterNumTurns);
 			}
 			else if (this.mFlipCounter <= -0.75f)
 			{
-				this.mFlipCounter += 0.75f;
+				this.mFlipCounter += 1f;
 				this.mFlipCounterNumTurns++;
 				this.FlipPerformed(false, this.mFlipCounterNumTurns);
 			}

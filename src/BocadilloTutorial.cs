@@ -54,10 +54,11 @@ public class BocadilloTutorial : MonoBehaviour {
 			mResetCounterText.text = ((int)(mPauseTime + 0.99f)).ToString();
 			// Unscaled time keeps the countdown running while the game is paused.
 			mPauseTime -= Time.unscaledDeltaTime;
-			// When the countdown ends inside the pause menu, the game is left paused, and the
-			// counter stays visible.
-			if(mPauseTime <= 0f && !GameManager.Instance.InPauseMenu){
-				GameManager.Instance.PauseGame(false);
+			// When the countdown ends inside the pause menu, the game is left paused until the
+			// menu closes it, and the counter is hidden all the same.
+			if(mPauseTime <= 0f){
+				if(!GameManager.Instance.InPauseMenu)
+					GameManager.Instance.PauseGame(false);
 				ResetCounter.SetActive(false);
 			}
 		}

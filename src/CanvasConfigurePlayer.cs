@@ -133,6 +133,7 @@ public class CanvasConfigurePlayer : MonoBehaviour
 		// RefreshBikeInfo, so the first refresh paints the saved bike.
 		mBike.BikeType = BikeScript.GetBikeTypeFromPlayerPrefs();
         mRider.Ridertype = Rider.GetRiderTypeFromPlayerPrefs();
+		mRiderType = mRider.Ridertype;
 
 		RefreshBikeInfo();
 	}

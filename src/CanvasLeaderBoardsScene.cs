@@ -46,9 +46,13 @@ public class CanvasLeaderBoardsScene : MonoBehaviour
         GameObject userPanel = this.transform.Find("UserPanel").gameObject;
         this.mUserDataText = userPanel.transform.Find("TextUserData").GetComponent<Text>();
 
-        // Subscribed here and never removed in this class, so the static event keeps a reference
-        // to this object after it is destroyed.
+        // Subscribed here and removed in OnDestroy, so the static event keeps no destroyed object.
         GooglePlayWrapper.OnAuthenticatedResult += this.GooglePlayWrapper_OnAuthenticatedResult;
+    }
+
+    private void OnDestroy()
+    {
+        GooglePlayWrapper.OnAuthenticatedResult -= this.GooglePlayWrapper_OnAuthenticatedResult;
     }
 
     public void Start()

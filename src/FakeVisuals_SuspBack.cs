@@ -35,7 +35,7 @@ public class FakeVisuals_SuspBack : MonoBehaviour
             num = this.HingeJoint.limits.min;
         }
         float num2 = -num;
-        num2 -= this.mJointStartAngle;
+        num2 += this.mJointStartAngle;
         base.transform.localRotation = this.mStartRotation * Quaternion.Euler(0f, 0f, num2);
     }
     public Rigidbody2D RigidBody;

@@ -21,10 +21,9 @@ public class FakeVisuals_SuspFront : MonoBehaviour
     private void Update()
     {
         Vector3 a = this.MainBikeBody.transform.worldToLocalMatrix.MultiplyPoint(this.RigidBody.transform.position);
-        // Only the distance is used, never the direction, so the offset is always zero or negative
-        // and is clamped to MinSuspLen..MaxSuspLen. With the defaults any real movement clamps to
-        // 0.01.
-        float d = -(a - this.mOriginalLocalPos).magnitude;
+        // The movement is measured along the suspension direction and clamped to
+        // MinSuspLen..MaxSuspLen.
+        float d = Vector3.Dot(a - this.mOriginalLocalPos, this.mParentCoordsSupensionDir);
         d = Mathf.Min(MaxSuspLen, Mathf.Max(MinSuspLen, d));
         Vector3 localPosition;
         localPosition = this.mOriginalLocalPos + this.mParentCoordsSupensionDir * d;

@@ -69,6 +69,8 @@ public class FlipDisplay : MonoBehaviour {
         }
 
         this.mImage.sprite = pIsBackflip ? SpriteBackFlip : SpriteFrontFlip;
+        // Activated before the sound plays, so Awake has created the audio source.
+        this.gameObject.SetActive(true);
         // The multiplier text and sound are only used for combos above 1.
         if (pCounter > 1)
         {
@@ -79,8 +81,6 @@ public class FlipDisplay : MonoBehaviour {
         {
             mMultiplierText.text = string.Empty;
         }
-
-        this.gameObject.SetActive(true);
 
         // Each new flip restarts the 3-second display.
         this.mTimeCounter = 3;

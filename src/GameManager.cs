@@ -372,7 +372,7 @@ public class GameManager : UnityEngine.Object
 
 	#region GameManager Server
 	/// <summary>
-	/// Runs on every active-scene change and also straight after ReStartCurrentScene. Because the
+	/// Runs on every active-scene change. Because the
 	/// loading canvas is created here, it exists before any LoadScene call uses mCanvasLoading.
 	/// </summary>
 	private void FireSceneChanged()
@@ -620,14 +620,13 @@ public class GameManager : UnityEngine.Object
 	}
 
 	/// <summary>
-	/// buildIndex is read before the load, and FireSceneChanged is called at once so the level
-	/// state is set up again without waiting for the scene event.
+	/// buildIndex is read before the load; the level state is set up again by the scene event
+	/// once the load completes.
 	/// </summary>
 	public void ReStartCurrentScene()
 	{
 		int lSceneIndex = mCurrentScene.buildIndex;
 		LoadScene(lSceneIndex);
-		FireSceneChanged();
 	}
 	public void LoadScene(string pSceneName)
 	{

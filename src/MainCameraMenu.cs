@@ -25,9 +25,12 @@ public class MainCameraMenu : MainCameraScriptBase {
 	protected override void OnAwake ()
 	{
 		base.OnAwake();
-		// Subscribed here and never removed, so the handler stays registered on the wrapper after
-		// this object is destroyed.
+		// Subscribed here and removed in OnDestroy.
 		GooglePlayWrapper.OnAuthenticatedResult += GooglePlayWrapper_OnAuthenticatedResult;
+	}
+	void OnDestroy ()
+	{
+		GooglePlayWrapper.OnAuthenticatedResult -= GooglePlayWrapper_OnAuthenticatedResult;
 	}
 	// Use this for initialization
 	protected override void OnStart () {

@@ -118,6 +118,7 @@ public class MainCameraScript : MainCameraScriptBase {
 			image.Apply();
 			byte[] bytes = image.EncodeToPNG();
 			File.WriteAllBytes(filePath, bytes);
+			Destroy(image);
 
 			// Try to copy to pictures
 			try {

@@ -211,10 +211,10 @@ public class PanelLeaderboards : MonoBehaviour
             mScoresCurrentTrack[i].SetData(curScore, isPlayerScore);
         }
 
-        // If no slower time is listed the best is placed at scores.Length, and with no scores that
-        // is 0, which shows no medal.
+        // If no slower time is listed the best is placed after the last listed score, and with no
+        // scores it is 0, which shows no medal.
         if (playerBestScoreRank == -1)
-            playerBestScoreRank = scores.Length; //not in the board
+            playerBestScoreRank = scores.Length > 0 ? scores.Length + 1 : 0; //not in the board
 
         if (HasRanksAndMedals)
         {

@@ -41,9 +41,8 @@ public class PercentBasedLayout : MonoBehaviour
         float sizeX = (rectTransformParent.rect.width * SizePercent01.x + SizeOffsetPx.x);
         float sizeY = (rectTransformParent.rect.height * SizePercent01.y + SizeOffsetPx.y);
 
-        // This sets the world position, not the anchored one, so the result assumes the parent
-        // sits at the screen origin.
-        rectTransform.position = new Vector3(posX, posY, rectTransform.position.z);
+        // Measured from the parent's lower-left corner, in the parent's own units.
+        rectTransform.localPosition = new Vector3(rectTransformParent.rect.xMin + posX, rectTransformParent.rect.yMin + posY, rectTransform.localPosition.z);
         rectTransform.sizeDelta = new Vector2(sizeX, sizeY);
         }
     }

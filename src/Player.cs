@@ -10,10 +10,21 @@ public class Player : MonoBehaviour
 {
 	public float MaxHorizontalSpeed = 1f;
 
+	bool mJumpPressed;
+
     // Use this for initialization
     void Start()
     {
     }
+
+	// The key press is read every frame and kept for the next physics step.
+	void Update ()
+	{
+		if (Input.GetKeyDown(KeyCode.UpArrow))
+		{
+			mJumpPressed = true;
+		}
+	}
 
 	// Update is called once per frame
 	void FixedUpdate ()
@@ -21,8 +32,9 @@ public class Player : MonoBehaviour
 		// Taking Input axis
 		float theAxis = GameInput.GetAxis( GameInput.eGameAction.StickLeftRight );
 
-        if (Input.GetKeyDown(KeyCode.UpArrow))
+        if (mJumpPressed)
         {
+            mJumpPressed = false;
             GetComponent<Animator>().SetBool("JumpMoving", true);
             // The impulse is 4 per unit of mass, so the jump always adds 4 to vertical velocity
             // whatever the mass.

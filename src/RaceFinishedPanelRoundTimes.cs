@@ -63,6 +63,11 @@ public class RaceFinishedPanelRoundTimes : MonoBehaviour
         UserProgress.RaceStarted += UserProgress_RaceStarted;
         }
 
+    private void OnDestroy()
+        {
+        UserProgress.RaceStarted -= UserProgress_RaceStarted;
+        }
+
     // Use this for initialization
     private void Start()
         {

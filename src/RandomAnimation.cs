@@ -27,7 +27,7 @@ public class RandomAnimation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        float pAngle = Random.Range(-5, 5);
+        float pAngle = Random.Range(-5, 6);
         mAngle += pAngle;
 
         mDirection = Vector2FromAngle(mAngle);

@@ -355,7 +355,7 @@ public class Rider : GameComponentBase
             }
         }
 
-        if (!mJointsBroken)
+        if (!mJointsBroken && !IsDoingStuntSuperMan)
             UpdateDistanceJoints(inputX);
     }
     #endregion

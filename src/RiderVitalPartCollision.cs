@@ -24,7 +24,8 @@ public class RiderVitalPartCollision : MonoBehaviour
         if (ReferenceEquals(mBloodParticleSystem, null))
         {
             var instance = Instantiate(Resources.Load("PreFABsIsometric/Particles/Blood_Prefab")) as GameObject;
-            // The blood effect survives scene loads and follows this part every frame.
+            // The blood effect survives scene loads, follows this part every frame and goes with it
+            // in OnDestroy.
             DontDestroyOnLoad(instance);
             instance.transform.localPosition = new Vector3(0, 0, 0);
             mBloodParticleSystem = instance.GetComponent<ParticleSystem>();
@@ -34,6 +35,11 @@ public class RiderVitalPartCollision : MonoBehaviour
             var audios = gameObject.GetComponents<AudioSource>();
             mOuchSounds.AddRange(audios);
         }
+    }
+
+    private void OnDestroy()
+    {
+        Destroy(mBloodParticleSystem.gameObject);
     }
 
     private void Update()

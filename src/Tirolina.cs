@@ -56,6 +56,8 @@ public class Tirolina : MonoBehaviour {
 			else{
 				mSliderJoint.useMotor = false;
 				mBraking = false;
+				mSparks.SetActive(false);
+				mBrakingSound.Stop();
 			}
 			if(mBraking){
 				// Sparks and the brake sound appear only while the speed is above 20. They stop as

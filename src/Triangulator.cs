@@ -45,7 +45,7 @@ public class Triangulator
         for (int v = nv - 1; nv > 2; ) 
         {
             if ((count--) <= 0)
-                return indices.ToArray();
+                break;
 
             // s, v and t are three consecutive slots in V, wrapping to 0 past the end.
             s = v;

@@ -11,12 +11,12 @@ public class WakeUpAnimationStartTime : MonoBehaviour
     public float AnimationSpeed = 1f;
 
     /// <summary>
-    /// Requires an Animator on the same object, because its parameters are read here.
+    /// Requires an Animator on the same object or a parent, because its parameters are read here.
     /// </summary>
     void Awake()
     {
-        // find the animator component attached to the same game object if it exists
-        self = GetComponent<Animator>();
+        // find the animator component attached to the same game object or a parent
+        self = GetComponentInParent<Animator>();
         animatorHasSpeedParam = false;
         foreach (AnimatorControllerParameter p in self.parameters)
         {
@@ -49,7 +49,7 @@ public class WakeUpAnimationStartTime : MonoBehaviour
             // hack to solve "child does not exist error" for bone scripts being destroyed at loads like VertexGoAwayScript player_chest (rot).
             try
             {
-                self.Play(clip.name, layer, clip.length * percent);
+                self.Play(clip.name, layer, percent);
             }
             catch 
             {

@@ -139,7 +139,7 @@ public class WheelBase : MonoBehaviour
 		}
 		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Leaves_Prefab")) as GameObject;
 		// The particle objects persist across scene loads and are not parented to the wheel;
-		// UpdateParticles moves them to the wheel each step.
+		// UpdateParticles moves them to the wheel each step, and OnDestroy destroys them.
 		UnityEngine.Object.DontDestroyOnLoad(gameObject);
 		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 		WheelParticles item2 = new WheelParticles(gameObject.GetComponent<ParticleSystem>(), new Vector3(0.1f, -0.45f, 0f), 1f, null, 1f, null, 1f, eValueDependsOn.Speed, eValueDependsOn.Speed);
@@ -160,6 +160,17 @@ public class WheelBase : MonoBehaviour
 		mParticles[eSurfaceType.Sand].Add(item3);
 		mParticles[eSurfaceType.Mud].Add(item4);
 		mParticles[eSurfaceType.Snow].Add(item5);
+	}
+
+	private void OnDestroy()
+	{
+		foreach (List<WheelParticles> lParticles in mParticles.Values)
+		{
+			foreach (WheelParticles lItem in lParticles)
+			{
+				UnityEngine.Object.Destroy(lItem.mParticles.gameObject);
+			}
+		}
 	}
 
 	public void MyInitialize(float pRadius)

@@ -65,9 +65,12 @@ public class WindForce : MonoBehaviour {
             mTimeSinceLastChange = 0;
             CalculateNewForce();
         }
+	}
 
-        // The force is added every frame, so the total push grows with frame rate; the object
-        // needs a Rigidbody2D.
+	void FixedUpdate ()
+    {
+        // The force is added every physics step, whatever the frame rate; the object needs a
+        // Rigidbody2D.
         GetComponent<Rigidbody2D>().AddForce(Direction * Magnitude);
 	}
 }

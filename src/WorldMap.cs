@@ -67,12 +67,16 @@ public class WorldMap : MonoBehaviour
 
     void Awake()
     {
-        // Static event: it keeps a reference to this instance after the scene unloads, and each
-        // Awake adds another handler.
+        // Static event: the handler is removed in OnDestroy, when the scene unloads.
         WorldMapPlane.PlaneArrivedToLocation += WorldMapPlane_PlaneArrivedToLocation;
         ButtonGoText = ButtonGo.GetComponentInChildren<Text> ();
 
         mSelectingLocation = false;
+    }
+
+    void OnDestroy()
+    {
+        WorldMapPlane.PlaneArrivedToLocation -= WorldMapPlane_PlaneArrivedToLocation;
     }
 
     void Start()

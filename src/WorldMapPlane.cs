@@ -55,15 +55,14 @@ public class WorldMapPlane : MonoBehaviour
             }
 
             mIsInLocation = false;
-
-            // Raised on every frame of flight, not once on arrival.
-            if (PlaneArrivedToLocation != null)
-            {
-                PlaneArrivedToLocation(this, EventArgs.Empty);
-            }
         }
         else
         {
+            // Raised once, on the frame the plane arrives.
+            if (!mIsInLocation && PlaneArrivedToLocation != null)
+            {
+                PlaneArrivedToLocation(this, EventArgs.Empty);
+            }
             mIsInLocation = true;
 
             // Fades the engine sound out over about half a second after arrival.

@@ -169,7 +169,8 @@ namespace Tests
 			float[] lFirst = SavedRecords("08_Iguazu_0");
 
 			lSession.Execute("click ButtonPauseMenuReStartRace");
-			lSession.Execute("click ButtonPauseMenuMBOk");
+			Session.Find("ButtonPauseMenuMBOk").GetComponent<Button>().Click();
+			Assert.True(GameManager.Instance.LoadingCanvasGameObject.activeSelf);
 			lSession.Wait(5f);
 			// The first checkpoint half a second slower than its record, the next two faster than theirs.
 			lSession.Wait(lFirst[0] + 0.5f - GameManager.Instance.mRaceTimeSeconds);

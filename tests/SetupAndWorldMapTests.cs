@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Host;
@@ -91,6 +92,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LeavingTheSetupWithoutPlayKeepsTheSavedColour()
+		{
+			Session lSession = OpenSetup();
+			lSession.Execute("click ButtonNextColor");
+			lSession.Execute("click ButtonMainMenu");
+			lSession.Execute("click ButtonPlay");
+			Assert.Equal(Rider.eRiderType.Blue, GameManager.Instance.Rider.Ridertype);
+			lSession.Execute("click ButtonPlay");
+			Assert.Equal(Rider.eRiderType.Blue, Rider.GetRiderTypeFromPlayerPrefs());
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
 		public void BikesLockByTypeUntilLikedRatedOrBought()
 		{
 			Session lSession = OpenSetup();
@@ -133,13 +147,19 @@ namespace Tests
 			Assert.Equal("--:--:--", Session.Find("PanelIguazu").transform.Find("BestTime").GetComponent<Text>().text);
 			lSession.Wait(3.5f);
 
+			int lArrivals = 0;
+			EventHandler lCountArrival = (pSender, pArgs) => lArrivals++;
+			WorldMapPlane.PlaneArrivedToLocation += lCountArrival;
 			lSession.Execute("tap MarkerArgentina");
 			Assert.Equal(Location.Argentina, MapLocation());
 			lSession.Wait(0.2f);
 			Assert.False(ButtonOf("ButtonGo").interactable);
+			Assert.Equal(0, lArrivals);
 			lSession.Wait(1f);
+			WorldMapPlane.PlaneArrivedToLocation -= lCountArrival;
 			Vector2 lPlane = Session.Find("Plane").transform.position;
 			Assert.True(Vector2.Distance(lPlane, WorldMap.MapLocations[Location.Argentina].Key) <= 0.1f);
+			Assert.Equal(1, lArrivals);
 
 			lSession.Execute("click ButtonGo");
 			lSession.Wait(0.5f);

@@ -102,12 +102,28 @@ namespace Tests
 			lSession.Wait(1.6f);
 			Assert.Equal("5.0 s", StuntTime());
 
-			Turn(lSession, 300f);
+			Turn(lSession, 360f);
 			Assert.Equal("2x", TextOf("TextMultiplier"));
 			Assert.True(Unlocked("BACKFLIP_2X"));
 			lSession.Wait(4.6f);
 			Assert.Equal("15.0 s", StuntTime());
 			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void AComboShownBeforeTheFlipDisplayWokeUpPlaysItsSound()
+		{
+			GameObject lFlip = new GameObject("FlipDisplay", typeof(RectTransform), typeof(Image));
+			lFlip.SetActive(false);
+			Text lMultiplier = new GameObject("TextMultiplier", typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+			lMultiplier.transform.SetParent(lFlip.transform, false);
+			FlipDisplay lDisplay = lFlip.AddComponent<FlipDisplay>();
+			lDisplay.mMultiplierAudioClip = new AudioClip("FlipMultiplier", 0.5f);
+
+			lDisplay.Show(true, 2);
+			Assert.True(lFlip.activeSelf);
+			Assert.Equal("2x", lMultiplier.text);
+			Assert.True(lFlip.GetComponent<AudioSource>().isPlaying);
 		}
 
 		[Fact]
@@ -140,7 +156,7 @@ namespace Tests
 		{
 			Session lSession = StartRound();
 			Lift(lSession);
-			Turn(lSession, -4 * 270f - 30f);
+			Turn(lSession, -3 * 360f - 300f);
 			Assert.Equal("4x", TextOf("TextMultiplier"));
 			Assert.True(Unlocked("FIRST_FRONTFLIP"));
 			Assert.True(Unlocked("FRONTFLIP_2X"));
@@ -254,7 +270,7 @@ namespace Tests
 		/// </summary>
 		[Theory]
 		[InlineData(new long[] { 1000, 100000, 200000 }, "2nd", 0)]
-		[InlineData(new long[] { 500, 1000, 1500 }, "3rd", 8)]
+		[InlineData(new long[] { 500, 1000, 1500 }, "4th", 8)]
 		public void ABestNotOnTheBoardRanksBeforeTheFirstSlowerTime(long[] pRivalTimes, string pRank, int pFasterInChampionship)
 		{
 			Session lSession = StartRound();

@@ -174,10 +174,13 @@ namespace Tests
 		public void BirdsPatrolWindGustsAnimationsWanderOrWakeUpAtRandomAndTheWalkerFollowsTheStick()
 		{
 			Session lSession = LoadRound();
+			WakeUpAnimationStartTime lWakeUp = Get<WakeUpAnimationStartTime>("WakeUpAnimationStartTime");
+			lWakeUp.UseRandomStartTime = false;
+			lWakeUp.ManualStartTime01 = 0.75f;
 			lSession.Wait(Session.FrameTime);
 			Animator lAnimator = Get<Animator>("WakeUpAnimationStartTime");
 			Assert.Equal(WorldObjects.AnimationClip, lAnimator.CurrentState);
-			Assert.True(lAnimator.CurrentTime > 0.1f, "a clip played from its start would be a frame in");
+			Assert.Equal(0.75f * WorldObjects.AnimationClipLength + Session.FrameTime, lAnimator.CurrentTime, 3);
 			AudioSource lAnimationSound = Get<AudioSource>("WakeUpAnimationStartTime");
 			bool lSoundPlayed = false;
 			Transform lBird = Session.Find("BirdPatrol").transform;
@@ -207,6 +210,20 @@ namespace Tests
 				Assert.Equal(lFacingRight[i - 1], lBirdX[i] > lBirdX[i - 1]);
 			}
 			Assert.True(lGustAngles.Count > 5);
+			WindForce lWindForce = Get<WindForce>("WindForce");
+			lWindForce.MinForce = lWindForce.MaxForce = 10f;
+			lWindForce.ChangePeriod = 0f;
+			lSession.Wait(Session.FrameTime);
+			lWindForce.ChangePeriod = 1000f;
+			foreach (int lFramesPerSecond in new[] { 60, 120 })
+			{
+				Vector2 lStart = lWind.velocity;
+				for (int i = 0; i < lFramesPerSecond; i++)
+				{
+					Engine.RunFrame(1f / lFramesPerSecond);
+				}
+				Assert.InRange((lWind.velocity - lStart).magnitude, 9.7f, 10.3f);
+			}
 			Assert.NotEqual(new Vector3(WorldObjects.RandomAnimationX, 6f, 0f), lWanderer.position);
 
 			Rigidbody2D lWalker = Get<Rigidbody2D>("WalkingPlayer");
@@ -218,8 +235,12 @@ namespace Tests
 			lSession.Wait(0.1f);
 			Assert.Equal(1f, lWalker.velocity.x);
 			Assert.False(Get<SpriteRenderer>("WalkingPlayer").flipX);
-			lSession.Execute("key UpArrow");
-			Assert.Equal(4f, lWalker.velocity.y);
+			for (int i = 1; i <= 6; i++)
+			{
+				lSession.Execute("key UpArrow");
+				lSession.Wait(5 * Session.FrameTime);
+				Assert.Equal(4f * i, lWalker.velocity.y, 3);
+			}
 			Assert.Empty(Engine.Exceptions);
 		}
 
@@ -384,6 +405,31 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ForkSlidesAlongTheSuspensionWithTheFrontWheel()
+		{
+			Session lSession = StartRound();
+			Transform lBike = GameManager.Instance.Bike.transform;
+			Transform lWheel = Session.Find("FrontWheel").transform;
+			Vector3 lTravel = Quaternion.Euler(0f, 0f, 115f) * -Vector3.right * 0.3f;
+			Vector3 lExtended = lBike.worldToLocalMatrix.MultiplyPoint(lWheel.position) + lTravel;
+			lWheel.position = lBike.localToWorldMatrix.MultiplyPoint(lExtended);
+			lSession.Wait(Session.FrameTime);
+			Assert.True(Vector3.Distance(lExtended, Session.Find("FakeVisuals_SuspFront").transform.localPosition) < 0.001f);
+			Assert.Empty(Engine.Exceptions);
+		}
+
+		[Fact]
+		public void DestroyingThePlayerTakesItsBloodAndWheelParticlesWithIt()
+		{
+			Session lSession = StartRound();
+			string[] lEffects = { "Blood_Prefab(Clone)", "Leaves_Prefab(Clone)", "Sand_Prefab(Clone)", "Mud_Prefab(Clone)", "Snow_Prefab(Clone)" };
+			Assert.Equal(9, Engine.RootObjects().Count(pRoot => lEffects.Contains(pRoot.name)));
+			UnityEngine.Object.Destroy(GameManager.Instance.Player);
+			lSession.Wait(2 * Session.FrameTime);
+			Assert.DoesNotContain(Engine.RootObjects(), pRoot => lEffects.Contains(pRoot.name));
+		}
+
+		[Fact]
 		public void NightRoundsLightTheHeadlightAndTintTheSprites()
 		{
 			Session lSession = StartRound("07_Yosemite_0");
@@ -432,6 +478,13 @@ namespace Tests
 			Assert.Equal(lCentres[0] + lLength / 3f, lCentres[1], 1);
 			Assert.Equal(lCentres[0] + lLength * 2f / 3f, lCentres[2], 1);
 			Assert.Equal(lCentres[0] + lLength / 2f, lCentres[4], 1);
+
+			Vector3[] lCanvas = new Vector3[4];
+			Vector3[] lPanel = new Vector3[4];
+			((RectTransform)Session.Find("PercentLayoutCanvas").transform).GetWorldCorners(lCanvas);
+			((RectTransform)Session.Find("PercentBasedPanel").transform).GetWorldCorners(lPanel);
+			Assert.True(Vector3.Distance(Vector3.Lerp(lCanvas[0], lCanvas[2], 0.25f), lPanel[0]) < 0.01f);
+			Assert.True(Vector3.Distance(Vector3.Lerp(lCanvas[0], lCanvas[2], 0.75f), lPanel[2]) < 0.01f);
 			Assert.Empty(Engine.Exceptions);
 		}
 
