@@ -18,7 +18,7 @@ public class BikeAudioMixer : MonoBehaviour
 	private eBikeSound CurState;
 	private eBikeSound NextState;
 	private float mTransitionTime;
-	private float mCurTransitionLength;
+	private float mCurTransitionLength = mTransitionLength;
 	private const float mTransitionLength = 0.2f;
 	private const float mTransitionLengthShort = 0.1f;
 	private const float mTransitionLengthLong = 0.5f;

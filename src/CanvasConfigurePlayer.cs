@@ -120,8 +120,6 @@ public class CanvasConfigurePlayer : MonoBehaviour
 		GameManager.Instance.Bike = mBike;
 		GameManager.Instance.BikeAudio = mBikeAudio;
 		
-		mRiderType = mRider.Ridertype;
-		
 		// Cleared first so that calling Start again does not add every texture changer a second
 		// time.
 		mRiderTypeTextureChangerList.Clear();
