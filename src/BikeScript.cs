@@ -16,10 +16,9 @@ public class BikeScript : GameComponentBase
 			return this.mBikeType;
 		}
 		// Every set re-applies hand anchor, collider offset and wheel radius and raises
-		// BikeTypeChanged, even when the value is unchanged. The flag is computed but never read.
+		// BikeTypeChanged, even when the value is unchanged.
 		set
 		{
-			bool flag = value != this.mBikeType;
 			this.mBikeType = value;
 			// Needs GameManager.Instance.Rider to exist already, and every per-type dictionary
 			// used here must hold an entry for the new type or a KeyNotFoundException is thrown.
@@ -85,22 +84,22 @@ public class BikeScript : GameComponentBase
 		// it, and a new bike type must be added here too or BikeTextureChanger fails on lookup.
 		if (BikeScript.BikeSprites.Count == 0)
 		{
-			Sprite[] value = Resources.LoadAll<Sprite>("Bikes/Bike1");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._125, value);
-			value = Resources.LoadAll<Sprite>("Bikes/Bike2");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._250, value);
-			value = Resources.LoadAll<Sprite>("Bikes/Bike3");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._450, value);
-			value = Resources.LoadAll<Sprite>("Bikes/Bike4");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._450_Quad, value);
-			value = Resources.LoadAll<Sprite>("Bikes/Bike7");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._SuzukiRMZ250, value);
-			value = Resources.LoadAll<Sprite>("Bikes/Bike5");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._HondaCRF450R, value);
-			value = Resources.LoadAll<Sprite>("Bikes/Bike6");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._KTM450EXCSixDays, value);
-			value = Resources.LoadAll<Sprite>("Bikes/Bike8");
-			BikeScript.BikeSprites.Add(BikeScript.eBiketype._HusqvarnaTE300, value);
+			Sprite[] sprites = Resources.LoadAll<Sprite>("Bikes/Bike1");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._125, sprites);
+			sprites = Resources.LoadAll<Sprite>("Bikes/Bike2");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._250, sprites);
+			sprites = Resources.LoadAll<Sprite>("Bikes/Bike3");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._450, sprites);
+			sprites = Resources.LoadAll<Sprite>("Bikes/Bike4");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._450_Quad, sprites);
+			sprites = Resources.LoadAll<Sprite>("Bikes/Bike7");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._SuzukiRMZ250, sprites);
+			sprites = Resources.LoadAll<Sprite>("Bikes/Bike5");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._HondaCRF450R, sprites);
+			sprites = Resources.LoadAll<Sprite>("Bikes/Bike6");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._KTM450EXCSixDays, sprites);
+			sprites = Resources.LoadAll<Sprite>("Bikes/Bike8");
+			BikeScript.BikeSprites.Add(BikeScript.eBiketype._HusqvarnaTE300, sprites);
 		}
 		// Wheels are searched under the parent, so the bike body and both wheels must be siblings
 		// under one root object.
@@ -119,11 +118,11 @@ public class BikeScript : GameComponentBase
 		this.mPreventVuelcoDistanceJoint2D = base.GetComponent<DistanceJoint2D>();
 		// Only direct children are checked. If no child is named "Spotlight", mSpotLight stays
 		// null and SceneChanged will throw.
-		foreach (Transform transform in base.transform)
+		foreach (Transform child in base.transform)
 		{
-			if (transform.gameObject.name == "Spotlight")
+			if (child.gameObject.name == "Spotlight")
 			{
-				this.mSpotLight = transform.gameObject.GetComponent<Light>();
+				this.mSpotLight = child.gameObject.GetComponent<Light>();
 			}
 		}
 	}
@@ -133,14 +132,14 @@ public class BikeScript : GameComponentBase
 	/// </summary>
 	public static BikeScript.eBiketype GetBikeTypeFromPlayerPrefs()
 	{
-		string text = string.Empty;
+		string savedType = string.Empty;
 		if (ZPlayerPrefs.HasKey("BikeType", true))
 		{
-			text = ZPlayerPrefs.GetString("BikeType", true);
+			savedType = ZPlayerPrefs.GetString("BikeType", true);
 		}
-		if (!string.IsNullOrEmpty(text))
+		if (!string.IsNullOrEmpty(savedType))
 		{
-			return (BikeScript.eBiketype)Enum.Parse(typeof(BikeScript.eBiketype), text);
+			return (BikeScript.eBiketype)Enum.Parse(typeof(BikeScript.eBiketype), savedType);
 		}
 		return BikeScript.eBiketype._250;
 	}
@@ -153,9 +152,7 @@ public class BikeScript : GameComponentBase
 		// Setting the type here triggers the setter side effects, which therefore run after all
 		// Awake calls.
 		this.BikeType = BikeScript.GetBikeTypeFromPlayerPrefs();
-		Vector2 centerOfMass = base.GetComponent<Rigidbody2D>().centerOfMass;
-		// The body's center of mass is replaced with a fixed local point. The value read just
-		// before is unused.
+		// The body's center of mass is replaced with a fixed local point.
 		base.GetComponent<Rigidbody2D>().centerOfMass = this.CenterOfMassLocalCoords;
 	}
 	public void SceneChanged()
@@ -174,14 +171,14 @@ public class BikeScript : GameComponentBase
 	/// </summary>
 	private void NotifySceneChangedRecursive(GameObject obj)
 	{
-		AdaptToSceneLighting component = obj.GetComponent<AdaptToSceneLighting>();
-		if (component != null)
+		AdaptToSceneLighting adapt = obj.GetComponent<AdaptToSceneLighting>();
+		if (adapt != null)
 		{
-			component.SceneChanged();
+			adapt.SceneChanged();
 		}
-		foreach (Transform transform in obj.transform)
+		foreach (Transform child in obj.transform)
 		{
-			this.NotifySceneChangedRecursive(transform.gameObject);
+			this.NotifySceneChangedRecursive(child.gameObject);
 		}
 	}
 	private void Update()
@@ -222,10 +219,10 @@ public class BikeScript : GameComponentBase
 		}
 		// Example with defaults on a _125: 3 * 2.5 * 1.0 = 7.5 units of force at full stick. A
 		// _450_Quad gives 3.75.
-		float d = this.FakeBalanceIntensity;
-		d *= 2.5f;
-		d *= BikeScript.BikeHandling[this.BikeType];
-		Vector2 b = Vector2.right * this.mInputX * d;
+		float balanceIntensity = this.FakeBalanceIntensity;
+		balanceIntensity *= 2.5f;
+		balanceIntensity *= BikeScript.BikeHandling[this.BikeType];
+		Vector2 balanceForce = Vector2.right * this.mInputX * balanceIntensity;
 		// Angular drag is reset every step from the weight stat, so the easy-mode increase below
 		// lasts only one step.
 		this.mRigidBody.angularDrag = 25.5f * BikeScript.BikeWeight[this.BikeType];
@@ -239,41 +236,41 @@ public class BikeScript : GameComponentBase
 			TractionWheel tractionWheel = this.mWheelRear as TractionWheel;
 			// Only leaning back (negative x) while the rear wheel touches and a wheelie is under
 			// way is damped. The push shrinks linearly and reaches zero at wheelie angle 1.
-			if (BikeScript.mHelperPreventOverWheeling && this.mWheelRear.mTouchingGround01 > 0f && tractionWheel.mWheelieAngle01 > 0f && b.x < 0f)
+			if (BikeScript.mHelperPreventOverWheeling && this.mWheelRear.mTouchingGround01 > 0f && tractionWheel.mWheelieAngle01 > 0f && balanceForce.x < 0f)
 			{
-				b *= 1f - tractionWheel.mWheelieAngle01;
+				balanceForce *= 1f - tractionWheel.mWheelieAngle01;
 				this.mRigidBody.angularDrag += 260f;
 			}
 		}
 		// Airborne factor in 0..1: 1 with both wheels off the ground, 0 with either fully
 		// grounded.
-		float num = Mathf.Max(0f, Mathf.Min(1f, (1f - this.mWheelFront.mTouchingGround01) * (1f - this.mWheelRear.mTouchingGround01)));
+		float airborne01 = Mathf.Max(0f, Mathf.Min(1f, (1f - this.mWheelFront.mTouchingGround01) * (1f - this.mWheelRear.mTouchingGround01)));
 		// The force point rises from 2.2 to 4.3 above the body as the bike leaves the ground,
 		// which gives more torque in the air.
-		Vector2 pos = new Vector2(0f, Mathf.Lerp(2.2f, 4.3f, num));
-		this.mRigidBody.AddForceAtPosition(b, this.mRigidBody.position + pos);
+		Vector2 pos = new Vector2(0f, Mathf.Lerp(2.2f, 4.3f, airborne01));
+		this.mRigidBody.AddForceAtPosition(balanceForce, this.mRigidBody.position + pos);
 		// In the air, a counter-force of 75% at the body origin cancels most of the net linear
 		// push, so input mainly rotates the bike.
-		this.mRigidBody.AddForceAtPosition(-b * 0.75f * num, this.mRigidBody.position);
+		this.mRigidBody.AddForceAtPosition(-balanceForce * 0.75f * airborne01, this.mRigidBody.position);
 		// With defaults a _125 is capped at 110 * 0.9 = 99 km/h. The whole velocity is scaled, so
 		// vertical speed drops by the same ratio.
-		float num2 = this.MaxBikeSpeedKmh * BikeScript.BikeSpeed[this.BikeType];
-		if (this.SpeedKmhAbs > num2)
+		float maxSpeedKmh = this.MaxBikeSpeedKmh * BikeScript.BikeSpeed[this.BikeType];
+		if (this.SpeedKmhAbs > maxSpeedKmh)
 		{
-			float d2 = num2 / this.SpeedKmhAbs;
-			this.mRigidBody.velocity *= d2;
+			float speedScale = maxSpeedKmh / this.SpeedKmhAbs;
+			this.mRigidBody.velocity *= speedScale;
 		}
 		// Rotation is converted to turns, with 360 degrees giving 1. Flip counting accumulates the
 		// change per step, not absolute angles.
-		float num3 = this.mRigidBody.rotation / 360f;
+		float rotation01 = this.mRigidBody.rotation / 360f;
 		if (this.mIgnoreNextFrameBackflips)
 		{
 			this.mIgnoreNextFrameBackflips = false;
 		}
 		else if (this.BikeAtAir)
 		{
-			float num4 = num3 - this.mRotation01;
-			this.mFlipCounter += num4;
+			float rotationDelta01 = rotation01 - this.mRotation01;
+			this.mFlipCounter += rotationDelta01;
 			// A flip fires after 0.75 of a turn (270 degrees), and each further flip a whole turn
 			// later. A positive (counter-clockwise) delta is reported as a backflip.
 			if (this.mFlipCounter >= 0.75f)
@@ -296,7 +293,7 @@ public class BikeScript : GameComponentBase
 		}
 		// Stored every step, even when skipped or grounded, so the next delta starts from the
 		// current angle.
-		this.mRotation01 = num3;
+		this.mRotation01 = rotation01;
 	}
 	public static string GetBikeName(BikeScript.eBiketype pType)
 	{
