@@ -53,37 +53,37 @@ public class BikeAudioMixer : MonoBehaviour
 		
 		var lSources = GetComponents<AudioSource>();
 		
-		Dictionary<string, Dictionary<eBikeSound, AudioSource>> testDictionary = new Dictionary<string, Dictionary<eBikeSound, AudioSource>>();
+		Dictionary<string, Dictionary<eBikeSound, AudioSource>> sourcesByFamily = new Dictionary<string, Dictionary<eBikeSound, AudioSource>>();
 		
 		foreach (var source in lSources)
 		{
-			string idClip = string.Empty;
+			string family = string.Empty;
 			
 			// The bike family is taken from the clip-name prefix, and any other name falls back to
 			// 125.
 			if(source.clip.name.StartsWith("450"))
 			{
-				idClip = "450";
+				family = "450";
 			}
 			else if(source.clip.name.StartsWith("250"))
 			{
-				idClip = "250";
+				family = "250";
 			}
 			else
 			{
-				idClip = "125";
+				family = "125";
 			}
 			
 			Dictionary<eBikeSound, AudioSource> sourceDic;
 			
-			if (!testDictionary.ContainsKey(idClip))
+			if (!sourcesByFamily.ContainsKey(family))
 			{
 				sourceDic = new Dictionary<eBikeSound, AudioSource>();
-				testDictionary.Add(idClip, sourceDic);
+				sourcesByFamily.Add(family, sourceDic);
 			}
 			else
 			{
-				sourceDic = testDictionary[idClip];
+				sourceDic = sourcesByFamily[family];
 			}
 			
 			// This check is not part of the else-if chain, so a name could match two sounds; a
@@ -122,15 +122,15 @@ public class BikeAudioMixer : MonoBehaviour
 		mAudioSources.Clear();
 
 		// Awake throws if any of the 125, 250 or 450 groups has no clips.
-		mAudioSources.Add(BikeScript.eBiketype._125, testDictionary["125"]);
-        mAudioSources.Add(BikeScript.eBiketype._250, testDictionary["250"]);
-        mAudioSources.Add(BikeScript.eBiketype._450, testDictionary["450"]);
-        mAudioSources.Add(BikeScript.eBiketype._450_Quad, testDictionary["450"]); /**Quad*/
+		mAudioSources.Add(BikeScript.eBiketype._125, sourcesByFamily["125"]);
+        mAudioSources.Add(BikeScript.eBiketype._250, sourcesByFamily["250"]);
+        mAudioSources.Add(BikeScript.eBiketype._450, sourcesByFamily["450"]);
+        mAudioSources.Add(BikeScript.eBiketype._450_Quad, sourcesByFamily["450"]); /**Quad*/
 		//4 new Bikes
-		mAudioSources.Add(BikeScript.eBiketype._SuzukiRMZ250, testDictionary["450"]);
-		mAudioSources.Add(BikeScript.eBiketype._HondaCRF450R, testDictionary["450"]);
-		mAudioSources.Add(BikeScript.eBiketype._KTM450EXCSixDays, testDictionary["450"]);
-		mAudioSources.Add(BikeScript.eBiketype._HusqvarnaTE300, testDictionary["250"]);
+		mAudioSources.Add(BikeScript.eBiketype._SuzukiRMZ250, sourcesByFamily["450"]);
+		mAudioSources.Add(BikeScript.eBiketype._HondaCRF450R, sourcesByFamily["450"]);
+		mAudioSources.Add(BikeScript.eBiketype._KTM450EXCSixDays, sourcesByFamily["450"]);
+		mAudioSources.Add(BikeScript.eBiketype._HusqvarnaTE300, sourcesByFamily["250"]);
         
 	}
 	
@@ -386,7 +386,7 @@ public class BikeAudioMixer : MonoBehaviour
 			// Evita que parezca que va bajando al bajar la velocidad
 			else if (CurState == BikeAudioMixer.eBikeSound.IdleHighSpeed)
 			{
-				ChangeState(BikeAudioMixer.eBikeSound.IdleLowSpeed, 0.5f);
+				ChangeState(BikeAudioMixer.eBikeSound.IdleLowSpeed, mTransitionLengthLong);
 			}
 			else
 			{
