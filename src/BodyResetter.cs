@@ -20,23 +20,22 @@ public struct BodyPose
 	{
 		OffsetFromPlayerCenter = pObj.transform.position - pPlayerCenter;
 		Orientation = pObj.transform.rotation;
-		Rigidbody2D component = pObj.GetComponent<Rigidbody2D>();
+		Rigidbody2D rigidBody = pObj.GetComponent<Rigidbody2D>();
 		// Null marks objects without a Rigidbody2D, so restoring skips their velocities.
 		Velocity = null;
 		AngularVelocity = null;
-		if (component != null)
+		if (rigidBody != null)
 		{
-			Velocity = component.velocity;
-			AngularVelocity = component.angularVelocity;
+			Velocity = rigidBody.velocity;
+			AngularVelocity = rigidBody.angularVelocity;
 		}
 		JointsEnabled = new List<bool>();
-		Joint2D[] components = pObj.GetComponents<Joint2D>();
-		if (components == null)
+		Joint2D[] joints = pObj.GetComponents<Joint2D>();
+		if (joints == null)
 		{
 			return;
 		}
-		Joint2D[] array = components;
-		foreach (Joint2D joint2D in array)
+		foreach (Joint2D joint2D in joints)
 		{
 			JointsEnabled.Add(joint2D.enabled);
 		}
@@ -45,21 +44,20 @@ public struct BodyPose
 	public void RestorePose(GameObject pObj, Vector3 pNewWorldPos, bool pRestoreVelocities = true, bool pRestoreJoints = false)
 	{
 		// Z is dropped so restored objects keep the z stored in the offset.
-		Vector3 vector = new Vector3(pNewWorldPos.x, pNewWorldPos.y, 0f);
-		pObj.transform.position = OffsetFromPlayerCenter + vector;
+		pObj.transform.position = OffsetFromPlayerCenter + new Vector3(pNewWorldPos.x, pNewWorldPos.y, 0f);
 		pObj.transform.rotation = Orientation;
 		if (pRestoreVelocities)
 		{
-			Rigidbody2D component = pObj.GetComponent<Rigidbody2D>();
-			if (component != null)
+			Rigidbody2D rigidBody = pObj.GetComponent<Rigidbody2D>();
+			if (rigidBody != null)
 			{
 				if (Velocity.HasValue)
 				{
-					component.velocity = Velocity.Value;
+					rigidBody.velocity = Velocity.Value;
 				}
 				if (AngularVelocity.HasValue)
 				{
-					component.angularVelocity = AngularVelocity.Value;
+					rigidBody.angularVelocity = AngularVelocity.Value;
 				}
 			}
 		}
@@ -67,38 +65,37 @@ public struct BodyPose
 		{
 			return;
 		}
-		Joint2D[] components = pObj.GetComponents<Joint2D>();
-		if (components == null)
+		Joint2D[] joints = pObj.GetComponents<Joint2D>();
+		if (joints == null)
 		{
 			return;
 		}
-		for (int i = 0; i < components.Length; i++)
+		for (int i = 0; i < joints.Length; i++)
 		{
 			// Relies on the object having the same joints in the same order as when the pose was
 			// saved.
-			components[i].enabled = JointsEnabled[i];
+			joints[i].enabled = JointsEnabled[i];
 		}
 	}
 
 	public void InterpolateTowardsPose(GameObject pObj, Vector3 pNewWorldPos, float pStep, bool pInterpolateVelocities = true)
 	{
-		Vector3 vector = new Vector3(pNewWorldPos.x, pNewWorldPos.y, 0f);
-		Vector3 b = OffsetFromPlayerCenter + vector;
+		Vector3 targetPosition = OffsetFromPlayerCenter + new Vector3(pNewWorldPos.x, pNewWorldPos.y, 0f);
 		// pStep is the lerp fraction per call: 0 leaves the object, 1 snaps to the pose.
-		pObj.transform.position = Vector3.Lerp(pObj.transform.position, b, pStep);
+		pObj.transform.position = Vector3.Lerp(pObj.transform.position, targetPosition, pStep);
 		pObj.transform.rotation = Quaternion.Lerp(pObj.transform.rotation, Orientation, pStep);
 		if (pInterpolateVelocities)
 		{
-			Rigidbody2D component = pObj.GetComponent<Rigidbody2D>();
-			if (component != null)
+			Rigidbody2D rigidBody = pObj.GetComponent<Rigidbody2D>();
+			if (rigidBody != null)
 			{
 				if (Velocity.HasValue)
 				{
-					component.velocity = Vector2.Lerp(component.velocity, Velocity.Value, pStep);
+					rigidBody.velocity = Vector2.Lerp(rigidBody.velocity, Velocity.Value, pStep);
 				}
 				if (AngularVelocity.HasValue)
 				{
-					component.angularVelocity = Mathf.Lerp(component.angularVelocity, AngularVelocity.Value, pStep);
+					rigidBody.angularVelocity = Mathf.Lerp(rigidBody.angularVelocity, AngularVelocity.Value, pStep);
 				}
 			}
 		}
