@@ -10,19 +10,17 @@ public class BikeTextureChanger : MonoBehaviour
     private void Awake()
     {
         this.mRender = base.GetComponent<SpriteRenderer>();
-        string name = this.mRender.sprite.name;
-        string[] array = name.Split(new string[]
+        string[] nameParts = this.mRender.sprite.name.Split(new string[]
         {
             "_"
         }, StringSplitOptions.RemoveEmptyEntries);
         // Throws on load if the sprite name does not end in _<number>.
-        this.mSpriteIdx = int.Parse(array[array.Length - 1]);
+        this.mSpriteIdx = int.Parse(nameParts[nameParts.Length - 1]);
     }
     public void Start()
     {
         // Runs once. Later bike type changes do not re-skin this part.
-        Sprite[] array = BikeScript.BikeSprites[this.mBike.BikeType];
-        this.mRender.sprite = array[this.mSpriteIdx];
+        this.mRender.sprite = BikeScript.BikeSprites[this.mBike.BikeType][this.mSpriteIdx];
     }
     public BikeScript mBike;
     private int mSpriteIdx;
