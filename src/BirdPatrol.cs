@@ -33,15 +33,15 @@ public class BirdPatrol : MonoBehaviour
 
 	private void Update()
 	{
-		float num = base.transform.position.x + mCurSpeed * Time.deltaTime;
+		float x = base.transform.position.x + mCurSpeed * Time.deltaTime;
 		float y = base.transform.position.y + mCurVerticalSpeed * Time.deltaTime;
 		// Only the direction flips; the overshooting position is still applied this frame and
 		// corrected next.
-		if (num > MaxX)
+		if (x > MaxX)
 		{
 			mCurSpeed = 0f - Mathf.Abs(mCurSpeed);
 		}
-		if (num < MinX)
+		if (x < MinX)
 		{
 			mCurSpeed = Mathf.Abs(mCurSpeed);
 		}
@@ -52,7 +52,7 @@ public class BirdPatrol : MonoBehaviour
 			// A new random vertical drift is picked every 3 seconds.
 			timeSinceLastVertSpeedChange = 3f;
 		}
-		base.transform.position = new Vector3(num, y, base.transform.position.z);
+		base.transform.position = new Vector3(x, y, base.transform.position.z);
 		if (mCurSpeed >= 0f)
 		{
 			// The sprite is drawn facing left, so moving right needs a flip.
