@@ -26,9 +26,9 @@ public class CameraManager : MonoBehaviour
 
 	private void Update()
 	{
-		BoxCollider2D component = GetComponent<BoxCollider2D>();
+		BoxCollider2D boxCollider = GetComponent<BoxCollider2D>();
 		// When zones overlap, the last one to update this frame wins.
-		if (GameManager.Instance.PlayerInsideBounds(component.bounds))
+		if (GameManager.Instance.PlayerInsideBounds(boxCollider.bounds))
 		{
 			GameManager.Instance.CurrentCameraManager = this;
 		}
