@@ -14,13 +14,13 @@ public class Balancin : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		
-		foreach(Transform mytransform in transform)
+		foreach(Transform child in transform)
 		{
 			// Awake fails later if no direct child is named BalancinPlatform, because mBalancinRB
 			// stays null.
-			if(mytransform.gameObject.name == "BalancinPlatform")
+			if(child.gameObject.name == "BalancinPlatform")
 			{
-				mBalancinRB = mytransform.gameObject.GetComponent<Rigidbody2D>();
+				mBalancinRB = child.gameObject.GetComponent<Rigidbody2D>();
 			}
 		}
 		
