@@ -81,18 +81,18 @@ public class CanvasConfigurePlayer : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Collects every T on obj and all its descendants, depth first, appending to pResult without
+	/// Collects every T on pObj and all its descendants, depth first, appending to pResult without
 	/// clearing it. ReferenceEquals skips Unity's overloaded null check, so only a plain null
 	/// result is left out.
 	/// </summary>
-	void GetComponentRecursive<T>(GameObject obj, List<T> pResult)
+	void GetComponentRecursive<T>(GameObject pObj, List<T> pResult)
 	{
-		T lObj = obj.GetComponent<T>();
+		T lObj = pObj.GetComponent<T>();
 		if(!System.Object.ReferenceEquals(lObj, null))
 		{
 			pResult.Add(lObj);
 		}
-		foreach (Transform child in obj.transform) 
+		foreach (Transform child in pObj.transform) 
 		{
 			GetComponentRecursive(child.gameObject, pResult);
 	    }
@@ -143,7 +143,7 @@ public class CanvasConfigurePlayer : MonoBehaviour
 	/// </summary>
 	public void NextPlayerColor()
 	{
-		if((int)mRider.Ridertype < (int)Rider.eRiderType.Orange)
+		if(mRider.Ridertype < Rider.eRiderType.Orange)
 		{
 			mRider.Ridertype++;
 		}
@@ -164,7 +164,7 @@ public class CanvasConfigurePlayer : MonoBehaviour
 	/// </summary>
 	public void PreviousPlayerColor()
 	{
-		if((int)mRider.Ridertype > (int)Rider.eRiderType.Red)
+		if(mRider.Ridertype > Rider.eRiderType.Red)
 		{
 			mRider.Ridertype--;
 		}
@@ -184,7 +184,7 @@ public class CanvasConfigurePlayer : MonoBehaviour
 	/// Squares the ratio to the maximum, so gaps between bikes look larger: a bike at 80 against a
 	/// best of 100 fills the slider to 0.64, not 0.8. A zero pMax divides by zero.
 	/// </summary>
-	float GetMaxValue( float pValue, float pMax )
+	float GetSquaredRatio( float pValue, float pMax )
 	{
 		float lResult = (pValue / pMax);
 		return lResult*lResult;
@@ -205,12 +205,12 @@ public class CanvasConfigurePlayer : MonoBehaviour
 		mTextEngineType.text = BikeScript.GetEngineTypeStr(mBikeType);
 		// Each stat is scaled against the highest value of that stat across all bikes, so the best
 		// bike always fills its slider.
-		mSliderPower.value = GetMaxValue(BikeScript.GetBikePower(mBikeType), BikeScript.BikePower.Values.Max());
-		mSliderSpeed.value = GetMaxValue(BikeScript.GetBikeSpeed(mBikeType), BikeScript.BikeSpeed.Values.Max());
-		mSliderTraction.value = GetMaxValue(BikeScript.GetBikeTraction(mBikeType), BikeScript.BikeTraction.Values.Max());
-		mSliderHandling.value = GetMaxValue(BikeScript.GetBikeHandling(mBikeType), BikeScript.BikeHandling.Values.Max());
-		mSliderWeight.value = GetMaxValue(BikeScript.GetBikeWeight(mBikeType), BikeScript.BikeWeight.Values.Max());
-		mSliderBrakes.value = GetMaxValue(BikeScript.GetBikeBrakes(mBikeType), BikeScript.BikeBrakes.Values.Max());
+		mSliderPower.value = GetSquaredRatio(BikeScript.GetBikePower(mBikeType), BikeScript.BikePower.Values.Max());
+		mSliderSpeed.value = GetSquaredRatio(BikeScript.GetBikeSpeed(mBikeType), BikeScript.BikeSpeed.Values.Max());
+		mSliderTraction.value = GetSquaredRatio(BikeScript.GetBikeTraction(mBikeType), BikeScript.BikeTraction.Values.Max());
+		mSliderHandling.value = GetSquaredRatio(BikeScript.GetBikeHandling(mBikeType), BikeScript.BikeHandling.Values.Max());
+		mSliderWeight.value = GetSquaredRatio(BikeScript.GetBikeWeight(mBikeType), BikeScript.BikeWeight.Values.Max());
+		mSliderBrakes.value = GetSquaredRatio(BikeScript.GetBikeBrakes(mBikeType), BikeScript.BikeBrakes.Values.Max());
 		
 		// Bike types that have no case here are never locked.
 		switch(mBikeType)
@@ -248,7 +248,7 @@ public class CanvasConfigurePlayer : MonoBehaviour
 	/// </summary>
 	public void NextBiketype()
 	{		
-		if( (int)mBike.BikeType < (int)BikeScript.eBiketype._KTM450EXCSixDays )
+		if( mBike.BikeType < BikeScript.eBiketype._KTM450EXCSixDays )
 		{
 			mBike.BikeType++;
 		}
@@ -264,7 +264,7 @@ public class CanvasConfigurePlayer : MonoBehaviour
 
 	public void PreviousBiketype()
 	{
-		if( (int)mBike.BikeType > (int)BikeScript.eBiketype._125 )
+		if( mBike.BikeType > BikeScript.eBiketype._125 )
 		{
 			mBike.BikeType--;
 		}
