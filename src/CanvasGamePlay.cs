@@ -234,8 +234,7 @@ public class CanvasGamePlay : MonoBehaviour
 			}
 			else if( child.gameObject.name == "ButtonRecover" )
 			{
-				GameObject lObj = child.Find("TextRecoverCount").gameObject;
-				mTextRecoverCount = lObj.GetComponent<Text>();
+				mTextRecoverCount = child.Find("TextRecoverCount").gameObject.GetComponent<Text>();
 			}
 			else if( child.gameObject.name == "JoystickPanel" )
 			{
