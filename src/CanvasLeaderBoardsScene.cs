@@ -103,7 +103,7 @@ public class CanvasLeaderBoardsScene : MonoBehaviour
     {
         // Wraps forward after the enum value 8 back to Iguazu. Every value reached must be a key
         // in mTrackSprites or the indexer below throws.
-        if ((int)this.mCurTrack < 8)
+        if (this.mCurTrack < WorldMap.eLocation.China)
             this.mCurTrack = this.mCurTrack + 1;
         else
             this.mCurTrack = WorldMap.eLocation.Iguazu;
@@ -115,7 +115,7 @@ public class CanvasLeaderBoardsScene : MonoBehaviour
     {
         // Wraps backward from values 1 and below to China. This assumes the track values run
         // contiguously from 1.
-        if ((int)this.mCurTrack > 1)
+        if (this.mCurTrack > WorldMap.eLocation.Iguazu)
             this.mCurTrack = this.mCurTrack - 1;
         else
             this.mCurTrack = WorldMap.eLocation.China;
