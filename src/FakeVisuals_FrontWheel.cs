@@ -16,29 +16,26 @@ public class FakeVisuals_FrontWheel : MonoBehaviour
     }
     private void Bike_BikeTypeChanged(object sender, EventArgs e)
     {
-        SpriteRenderer component = base.GetComponent<SpriteRenderer>();
-        SpriteRenderer component2 = this.mBackWheel.GetComponent<SpriteRenderer>();
+        SpriteRenderer wheelRenderer = base.GetComponent<SpriteRenderer>();
+        SpriteRenderer backWheelRenderer = this.mBackWheel.GetComponent<SpriteRenderer>();
         if (GameManager.Instance.Bike.BikeType == BikeScript.eBiketype._450_Quad)
         {
-            Sprite sprite;
-            component2.sprite = (sprite = this.WheelQuad);
-            component.sprite = sprite;
+            backWheelRenderer.sprite = this.WheelQuad;
+            wheelRenderer.sprite = this.WheelQuad;
             this.mBackWheel.SetActive(true);
         }
         else
         {
-            Sprite sprite2;
-            component2.sprite = (sprite2 = this.WheelNormal);
-            component.sprite = sprite2;
+            backWheelRenderer.sprite = this.WheelNormal;
+            wheelRenderer.sprite = this.WheelNormal;
             this.mBackWheel.SetActive(false);
         }
     }
     private void Update()
     {
-        Transform transform = base.transform;
         Quaternion localRotation = this.RigidBody.transform.localRotation;
         this.mBackWheel.transform.localRotation = localRotation;
-        transform.localRotation = localRotation;
+        base.transform.localRotation = localRotation;
         // The twin wheel sits a fixed 0.15, 0.15 world units from this one, whatever the bike's
         // rotation.
         this.mBackWheel.transform.position = base.transform.position + new Vector3(0.15f, 0.15f);
