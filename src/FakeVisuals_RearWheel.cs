@@ -23,32 +23,29 @@ public class FakeVisuals_RearWheel : MonoBehaviour
     }
     private void Bike_BikeTypeChanged(object sender, EventArgs e)
     {
-        SpriteRenderer component = base.GetComponent<SpriteRenderer>();
-        SpriteRenderer component2 = this.mBackWheel.GetComponent<SpriteRenderer>();
+        SpriteRenderer wheelRenderer = base.GetComponent<SpriteRenderer>();
+        SpriteRenderer backWheelRenderer = this.mBackWheel.GetComponent<SpriteRenderer>();
         if (GameManager.Instance.Bike.BikeType == BikeScript.eBiketype._450_Quad)
         {
-            Sprite sprite;
-            component2.sprite = (sprite = this.WheelQuad);
-            component.sprite = sprite;
-            component.sortingOrder = 2;
+            backWheelRenderer.sprite = this.WheelQuad;
+            wheelRenderer.sprite = this.WheelQuad;
+            wheelRenderer.sortingOrder = 2;
             this.mBackWheel.SetActive(true);
         }
         else
         {
-            Sprite sprite2;
-            component2.sprite = (sprite2 = this.WheelNormal);
-            component.sprite = sprite2;
-            component.sortingOrder = 0;
+            backWheelRenderer.sprite = this.WheelNormal;
+            wheelRenderer.sprite = this.WheelNormal;
+            wheelRenderer.sortingOrder = 0;
             this.mBackWheel.SetActive(false);
         }
     }
     private void Update()
     {
-        Transform transform = base.transform;
         // The sign is flipped to match the hinge angle to the sprite's rotation direction.
-        Quaternion quaternion = Quaternion.Euler(0f, 0f, -this.joint.jointAngle);
-        this.mBackWheel.transform.localRotation = quaternion;
-        transform.localRotation = quaternion;
+        Quaternion wheelRotation = Quaternion.Euler(0f, 0f, -this.joint.jointAngle);
+        this.mBackWheel.transform.localRotation = wheelRotation;
+        base.transform.localRotation = wheelRotation;
         this.mBackWheel.transform.position = base.transform.position + new Vector3(0.15f, 0.15f);
     }
     public Sprite WheelNormal;
