@@ -7,8 +7,7 @@ public class FakeVisuals_SuspBack : MonoBehaviour
 {
     private void Start()
     {
-        HingeJoint2D[] components = this.RigidBody.GetComponents<HingeJoint2D>();
-        foreach (HingeJoint2D hingeJoint in components)
+        foreach (HingeJoint2D hingeJoint in this.RigidBody.GetComponents<HingeJoint2D>())
         {
             // Picks the hinge connected to the object named "Bike1_Main". If none matches,
             // HingeJoint stays null and Start throws.
@@ -23,20 +22,20 @@ public class FakeVisuals_SuspBack : MonoBehaviour
     }
     private void Update()
     {
-        float num = this.HingeJoint.jointAngle;
+        float jointAngle = this.HingeJoint.jointAngle;
         // Clamped to the joint limits, so the sprite never shows more travel than the joint
         // allows, even when the solver overshoots.
-        if (num > this.HingeJoint.limits.max)
+        if (jointAngle > this.HingeJoint.limits.max)
         {
-            num = this.HingeJoint.limits.max;
+            jointAngle = this.HingeJoint.limits.max;
         }
-        if (num < this.HingeJoint.limits.min)
+        if (jointAngle < this.HingeJoint.limits.min)
         {
-            num = this.HingeJoint.limits.min;
+            jointAngle = this.HingeJoint.limits.min;
         }
-        float num2 = -num;
-        num2 += this.mJointStartAngle;
-        base.transform.localRotation = this.mStartRotation * Quaternion.Euler(0f, 0f, num2);
+        float spriteAngle = -jointAngle;
+        spriteAngle += this.mJointStartAngle;
+        base.transform.localRotation = this.mStartRotation * Quaternion.Euler(0f, 0f, spriteAngle);
     }
     public Rigidbody2D RigidBody;
     private HingeJoint2D HingeJoint;
