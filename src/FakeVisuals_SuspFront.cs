@@ -10,24 +10,22 @@ public class FakeVisuals_SuspFront : MonoBehaviour
     private void Start()
     {
         this.SliderJoint = this.RigidBody.GetComponent<SliderJoint2D>();
-        Quaternion quaternion = Quaternion.Euler(0f, 0f, this.SuspensionAngle);
-        Matrix4x4 matrix4x = Matrix4x4.TRS(Vector3.zero, quaternion, Vector3.one);
+        Quaternion suspensionRotation = Quaternion.Euler(0f, 0f, this.SuspensionAngle);
+        Matrix4x4 suspensionMatrix = Matrix4x4.TRS(Vector3.zero, suspensionRotation, Vector3.one);
         // With the default 115 degrees, -right rotated gives roughly (0.42, -0.91), angled down
         // and forward.
-        this.mParentCoordsSupensionDir = matrix4x.MultiplyVector(-Vector3.right);
+        this.mParentCoordsSupensionDir = suspensionMatrix.MultiplyVector(-Vector3.right);
         this.mParentCoordsSupensionDir.Normalize();
         this.mOriginalLocalPos = this.MainBikeBody.transform.worldToLocalMatrix.MultiplyPoint(this.RigidBody.transform.position);
     }
     private void Update()
     {
-        Vector3 a = this.MainBikeBody.transform.worldToLocalMatrix.MultiplyPoint(this.RigidBody.transform.position);
+        Vector3 wheelLocalPos = this.MainBikeBody.transform.worldToLocalMatrix.MultiplyPoint(this.RigidBody.transform.position);
         // The movement is measured along the suspension direction and clamped to
         // MinSuspLen..MaxSuspLen.
-        float d = Vector3.Dot(a - this.mOriginalLocalPos, this.mParentCoordsSupensionDir);
-        d = Mathf.Min(MaxSuspLen, Mathf.Max(MinSuspLen, d));
-        Vector3 localPosition;
-        localPosition = this.mOriginalLocalPos + this.mParentCoordsSupensionDir * d;
-        base.transform.localPosition = localPosition;
+        float suspTravel = Vector3.Dot(wheelLocalPos - this.mOriginalLocalPos, this.mParentCoordsSupensionDir);
+        suspTravel = Mathf.Min(MaxSuspLen, Mathf.Max(MinSuspLen, suspTravel));
+        base.transform.localPosition = this.mOriginalLocalPos + this.mParentCoordsSupensionDir * suspTravel;
     }
     public Rigidbody2D RigidBody;
     public Rigidbody2D MainBikeBody;
