@@ -39,11 +39,11 @@ public class FrontWheel : WheelBase
     {
         // Brake torque grows with the square of the input (half brake gives a quarter of the
         // torque), and the motor speed falls toward 0 in step with it.
-        float b = mBrakingTorque * BikeScript.BikeBrakes[GameManager.Instance.Bike.BikeType];
-        float v = Mathf.Abs(pBrake);
+        float maxBrakeTorque = mBrakingTorque * BikeScript.BikeBrakes[GameManager.Instance.Bike.BikeType];
+        float brakeAmount = Mathf.Abs(pBrake);
 
-        myMotor.maxMotorTorque = b * v * v;
-        myMotor.motorSpeed = myMotor.motorSpeed * (1f - v);
+        myMotor.maxMotorTorque = maxBrakeTorque * brakeAmount * brakeAmount;
+        myMotor.motorSpeed = myMotor.motorSpeed * (1f - brakeAmount);
         mWheelJointToAct.motor = myMotor;
         mWheelJointToAct.useMotor = myMotor.maxMotorTorque > 0;
     }
