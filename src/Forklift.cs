@@ -36,11 +36,11 @@ public class Forklift: MonoBehaviour {
 		// Child lookups throw at start if the light, "Pilares" or "Cesta" child is missing.
 		mSemaforo.State = Semaforo.eTrafficLightState.OFF;
 
-		foreach (Transform ct in gameObject.transform) {
-			if(ct.gameObject.name == "Pilares") {
-				mPilaresObj = ct.gameObject;
-			} else if(ct.gameObject.name == "Cesta") {
-				mCestaObj = ct.gameObject;
+		foreach (Transform child in gameObject.transform) {
+			if(child.gameObject.name == "Pilares") {
+				mPilaresObj = child.gameObject;
+			} else if(child.gameObject.name == "Cesta") {
+				mCestaObj = child.gameObject;
 			}
 		}
 
