@@ -131,7 +131,7 @@ public class GameManager : UnityEngine.Object
 	{
 		get { return mCurrentScene;}
 	}
-	private void SceneManager_activeSceneChanged(Scene arg0, Scene arg1)
+	private void SceneManager_activeSceneChanged(Scene pPreviousScene, Scene pNewScene)
 	{
 		FireSceneChanged();
 	}
@@ -231,8 +231,7 @@ public class GameManager : UnityEngine.Object
 	/// </summary>
 	private void NewGamePlaySceneLoaded()
 	{
-		WorldMap.eLocation lCurLocation = GetSceneLocation(mCurrentScene.name);
-		CurrentWorldMapLocation = lCurLocation;
+		CurrentWorldMapLocation = GetSceneLocation(mCurrentScene.name);
 
 		GameObject[] lAllObjects = mCurrentScene.GetRootGameObjects();
 		GameObject lTimingStageParentObject = null;
@@ -265,17 +264,17 @@ public class GameManager : UnityEngine.Object
 			}
 			else if (lObject.name == "TrackParts")
 			{
-				Transform lStartLine = lObject.transform.Find("StartLine_Prefab");
+				Transform lLine = lObject.transform.Find("StartLine_Prefab");
 				mCurrentSceneStartLine = null;
-				if (lStartLine != null)
+				if (lLine != null)
 				{
-					mCurrentSceneStartLine = lStartLine.gameObject;
+					mCurrentSceneStartLine = lLine.gameObject;
 				}
-				lStartLine = lObject.transform.Find("FinishLine_Prefab");
+				lLine = lObject.transform.Find("FinishLine_Prefab");
 				mCurrentSceneFinishLine = null;
-				if (lStartLine != null)
+				if (lLine != null)
 				{
-					mCurrentSceneFinishLine = lStartLine.gameObject;
+					mCurrentSceneFinishLine = lLine.gameObject;
 				}
 			}
 		}
@@ -625,8 +624,7 @@ public class GameManager : UnityEngine.Object
 	/// </summary>
 	public void ReStartCurrentScene()
 	{
-		int lSceneIndex = mCurrentScene.buildIndex;
-		LoadScene(lSceneIndex);
+		LoadScene(mCurrentScene.buildIndex);
 	}
 	public void LoadScene(string pSceneName)
 	{
@@ -790,16 +788,16 @@ public class GameManager : UnityEngine.Object
 	
 	#endregion
 	
-	public bool PlayerInsideBounds(Bounds b)
+	public bool PlayerInsideBounds(Bounds pBounds)
 	{
 		if (object.ReferenceEquals(Rider, null) == true)
 		{
 			return false;
 		}
 
-		Vector3 lrPos = Rider.transform.position;
-		return ((lrPos.x >= b.min.x) && (lrPos.x < b.max.x) &&
-				(lrPos.y >= b.min.y) && (lrPos.y < b.max.y));
+		Vector3 lRiderPos = Rider.transform.position;
+		return ((lRiderPos.x >= pBounds.min.x) && (lRiderPos.x < pBounds.max.x) &&
+				(lRiderPos.y >= pBounds.min.y) && (lRiderPos.y < pBounds.max.y));
 	}
 
 	/// <summary>
