@@ -26,12 +26,12 @@ public class Loop : MonoBehaviour
         ColliderOUT = GetComponent<EdgeCollider2D>();
         // GetComponentsInChildren also returns this object's own collider, so the name check is
         // what picks out the child "LoopIN".
-        EdgeCollider2D[] edge = GetComponentsInChildren<EdgeCollider2D>();
-        foreach (EdgeCollider2D ed in edge)
+        EdgeCollider2D[] edges = GetComponentsInChildren<EdgeCollider2D>();
+        foreach (EdgeCollider2D edge in edges)
         {
-            if (ed.gameObject.name == "LoopIN")
+            if (edge.gameObject.name == "LoopIN")
             {
-                ColliderIN = ed;
+                ColliderIN = edge;
                 break;
             }
         }
