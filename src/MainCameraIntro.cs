@@ -20,10 +20,10 @@ public class MainCameraIntro : MainCameraScriptBase
 	private void Update()
 	{
 		// The logo grows slowly until its scale reaches 3.
-		float num = Time.deltaTime * 0.05f;
+		float scaleStep = Time.deltaTime * 0.05f;
 		if (Logo.transform.localScale.x < 3f)
 		{
-			Logo.transform.localScale += new Vector3(num, num, num);
+			Logo.transform.localScale += new Vector3(scaleStep, scaleStep, scaleStep);
 		}
 		mIntroTime += Time.deltaTime;
 		// Leaves after 3 seconds once signed in to Google Play, or after 6 seconds regardless.
