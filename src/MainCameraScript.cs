@@ -16,7 +16,7 @@ public class MainCameraScript : MainCameraScriptBase {
 	/// Reset to float.MinValue whenever no ground is hit, so readers can tell "no ground" from a
 	/// real height.
 	/// </summary>
-	[HideInInspector] public float mMinHeightDummyMinY = -3.4028235E+38f;
+	[HideInInspector] public float mMinHeightDummyMinY = float.MinValue;
 
 	public bool mFollowPlayerEnabled = true;
 	private GameObject mGameObjectToFollow;
