@@ -25,28 +25,28 @@ public class ObstaclePendulum : MonoBehaviour
 
 		// Horizontal displacement from the start, scaled and clamped to [-1,1]. For example, 4
 		// units right gives 0.5.
-		float r = ( transform.position.x - mStartX ) / theRange;
-		if( r > 1.0f )
-			r = 1.0f;
-        if (r < -1.0f)
-            r = -1.0f;
+		float displacement = ( transform.position.x - mStartX ) / theRange;
+		if( displacement > 1.0f )
+			displacement = 1.0f;
+        if (displacement < -1.0f)
+            displacement = -1.0f;
 
         float force = 0.0f;
         // Force is applied only while moving away from centre, pushing outward to keep the swing
-        // going. For example, r 0.5, mass 2 and multiplier 9.8 give 9.8 along the body's own right
+        // going. For example, displacement 0.5, mass 2 and multiplier 9.8 give 9.8 along the body's own right
         // axis.
-        if (r > 0)
+        if (displacement > 0)
         {
             if (GetComponent<Rigidbody2D>().velocity.x > 0.0f)
             {
-                force = (r * GetComponent<Rigidbody2D>().mass * ForceMultiplier);
+                force = (displacement * GetComponent<Rigidbody2D>().mass * ForceMultiplier);
             }
         }
-        else if (r < 0)
+        else if (displacement < 0)
         {
             if (GetComponent<Rigidbody2D>().velocity.x < 0.0f)
             {
-                force = (r * GetComponent<Rigidbody2D>().mass * ForceMultiplier);
+                force = (displacement * GetComponent<Rigidbody2D>().mass * ForceMultiplier);
             }
         }
 		
