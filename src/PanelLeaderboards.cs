@@ -44,18 +44,18 @@ public class PanelLeaderboards : MonoBehaviour
 		mTextCurrentEvent = transform.Find ("TextCurrentEvent").GetComponent<Text> ();
 		mTextChampionship = transform.Find ("TextChampionship").GetComponent<Text> ();
 
-		Transform tr1 = transform.Find ("PanelCurrentTrack");
+		Transform currentTrackPanel = transform.Find ("PanelCurrentTrack");
 
 		mScoresCurrentTrack.Clear ();
-		foreach (Transform curTrans in tr1)
+		foreach (Transform curTrans in currentTrackPanel)
 		{
 			mScoresCurrentTrack.Add (curTrans.GetComponent<PanelScoreData> ());
 		}
 
-		Transform tr2 = transform.Find ("PanelChampionship");
+		Transform championshipPanel = transform.Find ("PanelChampionship");
 
 		mScoresChampionship.Clear ();
-		foreach (Transform curTrans in tr2)
+		foreach (Transform curTrans in championshipPanel)
 		{
 			mScoresChampionship.Add (curTrans.GetComponent<PanelScoreData> ());
 		}
@@ -174,7 +174,7 @@ public class PanelLeaderboards : MonoBehaviour
 		EnableScorePanelsCurrentTrack (true);
 		mTextCurrentEvent.gameObject.SetActive (false);
 
-        int playerCurrentScore = -1;
+        int playerCurrentRank = -1;
         int playerBestScoreRank = -1;
         // Only as many scores as there are rows are read. A player ranked below the last row is
         // not found and gets the fallback rank.
@@ -188,7 +188,7 @@ public class PanelLeaderboards : MonoBehaviour
 
             if (isPlayerScore)
             {
-                playerCurrentScore = curScore.rank;
+                playerCurrentRank = curScore.rank;
 
                 if (pUserBestScoreInCurrentTrack != null)
                 {
@@ -222,7 +222,7 @@ public class PanelLeaderboards : MonoBehaviour
 
             // Also true when the player is absent from the board, so an unsubmitted or unseen time
             // shows as a new record.
-            bool isNewPersonalRecord = playerCurrentScore == -1 || playerBestScoreRank == playerCurrentScore;
+            bool isNewPersonalRecord = playerCurrentRank == -1 || playerBestScoreRank == playerCurrentRank;
             if (isNewPersonalRecord)
                 mNewPersonalRecord.gameObject.SetActive(true);
             else
@@ -288,18 +288,16 @@ public class PanelLeaderboards : MonoBehaviour
 			EnableScorePanelsChampionship (true);
 			mTextChampionship.gameObject.SetActive (false);
 
-			int playerChampionshipScoreIdx = -1;
+			int playerChampionshipRank = -1;
 
 			for (int i = 0; i < Mathf.Min(championshipData.Scores.Length, mScoresChampionship.Count); i++)
 			{
 				IScore curScore = championshipData.Scores [i];
 
-				float lScoreGetTimeFloatChampionship = curScore.value / 1000.0f;
-
 				bool isPlayerScore = curScore.userID == GooglePlayWrapper.UserID;
 				if (isPlayerScore)
 				{
-					playerChampionshipScoreIdx = curScore.rank;
+					playerChampionshipRank = curScore.rank;
 				}	
 
 				mScoresChampionship [i].SetData (curScore, isPlayerScore);
@@ -310,7 +308,7 @@ public class PanelLeaderboards : MonoBehaviour
 			{
 				// A player outside the shown rows is treated as unranked and gets the no-data
 				// label.
-				if (playerChampionshipScoreIdx == -1)
+				if (playerChampionshipRank == -1)
 				{
 					mRankTextChampionshipNoData.gameObject.SetActive (true);
 					mMedalChampionship.gameObject.SetActive (false);
@@ -321,8 +319,8 @@ public class PanelLeaderboards : MonoBehaviour
 				{
 					mRankTextChampionshipNoData.gameObject.SetActive (false);
 					mRankTextChampionship.gameObject.SetActive (true);
-					mRankTextChampionship.text = playerChampionshipScoreIdx.ToOrdinalString ();
-					switch (playerChampionshipScoreIdx)
+					mRankTextChampionship.text = playerChampionshipRank.ToOrdinalString ();
+					switch (playerChampionshipRank)
 					{
 						case 1:
 							UserProgress.ReportAchievement (UserProgress.eDefaultAchievements.ChampionShipMedal_1st);
