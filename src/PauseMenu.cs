@@ -61,13 +61,13 @@ public class PauseMenu : MonoBehaviour
 	{
 		WorldMap.eLocation lLocation = GameManager.Instance.GetSceneLocation (GameManager.Instance.CurrentScene.name);
 
-		int lIdx = GameManager.Instance.GetSceneRoundIdx (GameManager.Instance.CurrentScene.name);
+		int lRoundIdx = GameManager.Instance.GetSceneRoundIdx (GameManager.Instance.CurrentScene.name);
 
 		// A round index of -1 means the scene is not one of a location's rounds, and the counter
 		// is hidden.
-		if (lIdx != -1)
+		if (lRoundIdx != -1)
 		{
-			mRoundIdxText.text = string.Format ("ROUND {0} / 3", lIdx + 1);
+			mRoundIdxText.text = string.Format ("ROUND {0} / 3", lRoundIdx + 1);
 			mRoundIdxText.enabled = true;
 		}
 		else
@@ -80,7 +80,7 @@ public class PauseMenu : MonoBehaviour
 		// re-enabled first because a previous scene may have disabled it.
 		mNextRoundButton.enabled = true;
 		mNextRoundButtonText.color = Color.white;
-		if (lIdx < 2)
+		if (lRoundIdx < 2)
 		{
 			mNextRoundButtonText.text = "NEXT ROUND";
 		}
