@@ -263,9 +263,9 @@ public class PauseMenuRaceFinished : MonoBehaviour
 			}
 
         // Null when the player has no best score for this location.
-        float? dataValue = UserProgress.GetBestScore(location);
+        float? bestScore = UserProgress.GetBestScore(location);
 
-		mPanelLeaderBoards.RefreshLeaderBoard(leaderBoardData, leaderBoardData_None, dataValue, true);
+		mPanelLeaderBoards.RefreshLeaderBoard(leaderBoardData, leaderBoardData_None, bestScore, true);
         }
          
        #region responses to button clicks
