@@ -63,11 +63,10 @@ public class Player : MonoBehaviour
 		Vector2 vel = GetComponent<Rigidbody2D>().velocity;
 		// Only horizontal speed is clamped, to ±MaxHorizontalSpeed, after the force is applied;
 		// vertical speed is untouched.
-		float theMaxVelocityX = MaxHorizontalSpeed;
-        if (vel.x > theMaxVelocityX)
-            vel.x = theMaxVelocityX;
-        if (vel.x < -theMaxVelocityX)
-            vel.x = -theMaxVelocityX;
+        if (vel.x > MaxHorizontalSpeed)
+            vel.x = MaxHorizontalSpeed;
+        if (vel.x < -MaxHorizontalSpeed)
+            vel.x = -MaxHorizontalSpeed;
         GetComponent<Rigidbody2D>().velocity = vel;
 
 		// Feeding the values to animator
