@@ -26,9 +26,9 @@ public class PlayerDeath : MonoBehaviour
     {
 		bool theInsideBounds = false;
 
-		foreach (var theRef in mColliders)
+		foreach (var theCollider in mColliders)
 		{
-			if (GameManager.Instance.PlayerInsideBounds(theRef.bounds))
+			if (GameManager.Instance.PlayerInsideBounds(theCollider.bounds))
 			{
 				theInsideBounds = true;
 				break;
