@@ -100,7 +100,7 @@ public class RaceFinishedPanelRoundTimes : MonoBehaviour
             CurrentRoundIdx = newIdx;
             }
 
-        string str = string.Empty;
+        string timeText = string.Empty;
 
         // The counter reaches the race time in about 2 seconds whatever the race length. Frames
         // count as at most 0.2 s, so a long stall can't jump straight to the end. For example, a
@@ -122,12 +122,12 @@ public class RaceFinishedPanelRoundTimes : MonoBehaviour
         float time3 = 0;
 
         // Apply current elapsed time according to the round playing
-        str = TimingStage.GetTimeStr(mTimeValue);
+        timeText = TimingStage.GetTimeStr(mTimeValue);
         switch (mCurrentRoundIdx)
             {
             case 0:
                 time1 = mTimeValue;
-                mLabelValueRound1.text = str;
+                mLabelValueRound1.text = timeText;
                 mLabelValueRound2.text = "00:00:00";
                 mLabelValueRound3.text = "00:00:00";
                 break;
@@ -140,7 +140,7 @@ public class RaceFinishedPanelRoundTimes : MonoBehaviour
                 mLabelValueRound1.text = TimingStage.GetTimeStr(time1);
 
                 time2 = mTimeValue;
-                mLabelValueRound2.text = str;
+                mLabelValueRound2.text = timeText;
                 mLabelValueRound3.text = "00:00:00";
                 break;
             case 2:
@@ -157,14 +157,14 @@ public class RaceFinishedPanelRoundTimes : MonoBehaviour
                 mLabelValueRound2.text = TimingStage.GetTimeStr(time2);
 
                 time3 = mTimeValue;
-                mLabelValueRound3.text = str;
+                mLabelValueRound3.text = timeText;
                 break;
             }
 
         // Sums up the time and displays the resulting total time for the event
         float eventTime = time1 + time2 + time3;
-        str = TimingStage.GetTimeStr(eventTime);
-        mLabelEventTime.text = str;
+        timeText = TimingStage.GetTimeStr(eventTime);
+        mLabelEventTime.text = timeText;
         }
 
     /// <summary>
