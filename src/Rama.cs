@@ -23,8 +23,8 @@ public class Rama : MonoBehaviour {
 	void FixedUpdate() {
 		if (GetComponent<HingeJoint2D>() != null) {
 			float restAngle = GetRestAngle();
-			float currentAngle = restAngle - GetComponent<HingeJoint2D>().jointAngle;
-			GetComponent<Rigidbody2D>().AddTorque(-currentAngle * ReactionTorqueMultiplier);
+			float angleToRest = restAngle - GetComponent<HingeJoint2D>().jointAngle;
+			GetComponent<Rigidbody2D>().AddTorque(-angleToRest * ReactionTorqueMultiplier);
 		}
 	}
 }
