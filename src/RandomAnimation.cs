@@ -27,8 +27,8 @@ public class RandomAnimation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        float pAngle = Random.Range(-5, 6);
-        mAngle += pAngle;
+        float angleStep = Random.Range(-5, 6);
+        mAngle += angleStep;
 
         mDirection = Vector2FromAngle(mAngle);
         mOffset += mDirection * Random.Range(MinSpeed, MaxSpeed) * Time.deltaTime;
