@@ -41,13 +41,13 @@ public class RecoverCounter : MonoBehaviour
             // Rounds up so the label shows 3, 2, 1 and never 0, e.g. 2.3 s shows 3.
             mText.text = ((int)(GameManager.Instance.mPlayerDyingTime + 0.99f)).ToString();
 
-            const float duration = 3f;
+            const float duration = GameManager.mPlayerRecoverAfterDeathTime;
             // Assumes a 3 s recovery. The filler drains from full to empty; at 1.5 s left it shows
             // 0.5.
-            float time = (duration - GameManager.Instance.mPlayerDyingTime) / duration;
-            time = Mathf.Clamp01(time);
+            float elapsed = (duration - GameManager.Instance.mPlayerDyingTime) / duration;
+            elapsed = Mathf.Clamp01(elapsed);
 
-            mFillerImage.fillAmount = 1.0f - time;
+            mFillerImage.fillAmount = 1.0f - elapsed;
             }
         else
             {
