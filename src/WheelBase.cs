@@ -95,8 +95,8 @@ public class WheelBase : MonoBehaviour
 		{
 			// Unity's 2D angular velocity is degrees per second, counter-clockwise positive;
 			// negating makes clockwise (forward) spin positive before converting to radians.
-			float num = (0f - mRigidBody.angularVelocity) * (Mathf.PI / 180f);
-			return num * mWheelRadius;
+			float forwardSpinRadS = (0f - mRigidBody.angularVelocity) * Mathf.Deg2Rad;
+			return forwardSpinRadS * mWheelRadius;
 		}
 	}
 
@@ -106,14 +106,14 @@ public class WheelBase : MonoBehaviour
 	{
 		get
 		{
-			float num = DesiredLinearSpeedAcordingToRotationMs;
-			float x = mRigidBody.velocity.x;
+			float tyreSpeed = DesiredLinearSpeedAcordingToRotationMs;
+			float bodySpeed = mRigidBody.velocity.x;
 			// Positive when the tyre surface moves faster than the body, i.e. wheelspin; 0 when
 			// rolling without slip.
-			float num2 = num - x;
+			float slipSpeed = tyreSpeed - bodySpeed;
 			// Scaled so 20 m/s of slip gives 1; e.g. radius 0.5 at -1146 deg/s is 10 m/s, minus 5
 			// m/s body speed, giving 0.25.
-			return num2 / 20f;
+			return slipSpeed / 20f;
 		}
 	}
 
@@ -137,29 +137,29 @@ public class WheelBase : MonoBehaviour
 			// mParticles[mSurfaceType] for any value, including None.
 			mParticles.Add((eSurfaceType)item, new List<WheelParticles>());
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Leaves_Prefab")) as GameObject;
+		GameObject particlesObject = UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Leaves_Prefab")) as GameObject;
 		// The particle objects persist across scene loads and are not parented to the wheel;
 		// UpdateParticles moves them to the wheel each step, and OnDestroy destroys them.
-		UnityEngine.Object.DontDestroyOnLoad(gameObject);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		WheelParticles item2 = new WheelParticles(gameObject.GetComponent<ParticleSystem>(), new Vector3(0.1f, -0.45f, 0f), 1f, null, 1f, null, 1f, eValueDependsOn.Speed, eValueDependsOn.Speed);
-		gameObject = (UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Sand_Prefab")) as GameObject);
-		UnityEngine.Object.DontDestroyOnLoad(gameObject);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		WheelParticles item3 = new WheelParticles(gameObject.GetComponent<ParticleSystem>(), new Vector3(0f, -0.35f, 0f), 1f, null, 1f, null, 1f, eValueDependsOn.SpinRate);
-		gameObject = (UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Mud_Prefab")) as GameObject);
-		UnityEngine.Object.DontDestroyOnLoad(gameObject);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		WheelParticles item4 = new WheelParticles(gameObject.GetComponent<ParticleSystem>(), new Vector3(0f, -0.35f, 0f), 0.5f, 3f, 1f, null, 1f, eValueDependsOn.MaxOfSpeedAndSpinRate, eValueDependsOn.SpinRate, eValueDependsOn.SpinRate);
-		gameObject = (UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Snow_Prefab")) as GameObject);
-		UnityEngine.Object.DontDestroyOnLoad(gameObject);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		WheelParticles item5 = new WheelParticles(gameObject.GetComponent<ParticleSystem>(), new Vector3(0f, -0.35f, 0f), 0.5f, 3f, 1f, null, 1f, eValueDependsOn.MaxOfSpeedAndSpinRate, eValueDependsOn.SpinRate, eValueDependsOn.SpinRate);
+		UnityEngine.Object.DontDestroyOnLoad(particlesObject);
+		particlesObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+		WheelParticles leavesParticles = new WheelParticles(particlesObject.GetComponent<ParticleSystem>(), new Vector3(0.1f, -0.45f, 0f), 1f, null, 1f, null, 1f, eValueDependsOn.Speed, eValueDependsOn.Speed);
+		particlesObject = (UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Sand_Prefab")) as GameObject);
+		UnityEngine.Object.DontDestroyOnLoad(particlesObject);
+		particlesObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+		WheelParticles sandParticles = new WheelParticles(particlesObject.GetComponent<ParticleSystem>(), new Vector3(0f, -0.35f, 0f), 1f, null, 1f, null, 1f, eValueDependsOn.SpinRate);
+		particlesObject = (UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Mud_Prefab")) as GameObject);
+		UnityEngine.Object.DontDestroyOnLoad(particlesObject);
+		particlesObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+		WheelParticles mudParticles = new WheelParticles(particlesObject.GetComponent<ParticleSystem>(), new Vector3(0f, -0.35f, 0f), 0.5f, 3f, 1f, null, 1f, eValueDependsOn.MaxOfSpeedAndSpinRate, eValueDependsOn.SpinRate, eValueDependsOn.SpinRate);
+		particlesObject = (UnityEngine.Object.Instantiate(Resources.Load("PreFABsIsometric/Particles/Snow_Prefab")) as GameObject);
+		UnityEngine.Object.DontDestroyOnLoad(particlesObject);
+		particlesObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+		WheelParticles snowParticles = new WheelParticles(particlesObject.GetComponent<ParticleSystem>(), new Vector3(0f, -0.35f, 0f), 0.5f, 3f, 1f, null, 1f, eValueDependsOn.MaxOfSpeedAndSpinRate, eValueDependsOn.SpinRate, eValueDependsOn.SpinRate);
 		// Rubber, Cement and None keep empty lists, so those surfaces emit nothing.
-		mParticles[eSurfaceType.Leaves].Add(item2);
-		mParticles[eSurfaceType.Sand].Add(item3);
-		mParticles[eSurfaceType.Mud].Add(item4);
-		mParticles[eSurfaceType.Snow].Add(item5);
+		mParticles[eSurfaceType.Leaves].Add(leavesParticles);
+		mParticles[eSurfaceType.Sand].Add(sandParticles);
+		mParticles[eSurfaceType.Mud].Add(mudParticles);
+		mParticles[eSurfaceType.Snow].Add(snowParticles);
 	}
 
 	private void OnDestroy()
@@ -176,8 +176,8 @@ public class WheelBase : MonoBehaviour
 	public void MyInitialize(float pRadius)
 	{
 		mWheelRadius = pRadius;
-		CircleCollider2D component = GetComponent<CircleCollider2D>();
-		component.radius = mWheelRadius;
+		CircleCollider2D circleCollider = GetComponent<CircleCollider2D>();
+		circleCollider.radius = mWheelRadius;
 	}
 
 	private eSurfaceType GetSurfaceTypeFromMaterial(PhysicsMaterial2D pMat)
@@ -226,74 +226,74 @@ public class WheelBase : MonoBehaviour
 				}
 			}
 		}
-		foreach (WheelParticles item2 in mParticles[mSurfaceType])
+		foreach (WheelParticles wheelParticles in mParticles[mSurfaceType])
 		{
-			ParticleSystem mParticles = item2.mParticles;
-			Renderer component = mParticles.gameObject.GetComponent<Renderer>();
-			ParticleSystem.EmissionModule emission = mParticles.emission;
-			ParticleSystem.MainModule main = mParticles.main;
+			ParticleSystem particles = wheelParticles.mParticles;
+			Renderer particleRenderer = particles.gameObject.GetComponent<Renderer>();
+			ParticleSystem.EmissionModule emission = particles.emission;
+			ParticleSystem.MainModule main = particles.main;
 			emission.enabled = true;
-			Vector3 vector = base.transform.position + item2.mOffset;
-			mParticles.transform.position = new Vector3(vector.x, vector.y, mParticles.transform.position.z);
-			float num = item2.mSizeMultiplier * item2.mOriginalSizeMultiplier;
-			if (item2.mRandomSizeVariation.HasValue)
+			Vector3 position = base.transform.position + wheelParticles.mOffset;
+			particles.transform.position = new Vector3(position.x, position.y, particles.transform.position.z);
+			float size = wheelParticles.mSizeMultiplier * wheelParticles.mOriginalSizeMultiplier;
+			if (wheelParticles.mRandomSizeVariation.HasValue)
 			{
-				// Picks a size between num/v and num*v each step; with 0.5 and 3 the range runs
+				// Picks a size between size/v and size*v each step; with 0.5 and 3 the range runs
 				// from a sixth to one and a half of the prefab size.
-				main.startSizeMultiplier = UnityEngine.Random.Range(num / item2.mRandomSizeVariation.Value, num * item2.mRandomSizeVariation.Value);
+				main.startSizeMultiplier = UnityEngine.Random.Range(size / wheelParticles.mRandomSizeVariation.Value, size * wheelParticles.mRandomSizeVariation.Value);
 			}
 			else
 			{
-				main.startSizeMultiplier = num;
+				main.startSizeMultiplier = size;
 			}
-			switch (item2.mStartSpeedDependsOn)
+			switch (wheelParticles.mStartSpeedDependsOn)
 			{
 			case eValueDependsOn.SpinRate:
 				// Slip is clamped to 0.5..1, so start speed never drops below half even with no
 				// wheelspin.
-				main.startSpeedMultiplier = item2.mStartSpeedMultiplier * item2.mOriginalStartSpeedMultiplier * Mathf.Max(0.5f, Mathf.Min(1f, Mathf.Abs(WheelSpinRate)));
+				main.startSpeedMultiplier = wheelParticles.mStartSpeedMultiplier * wheelParticles.mOriginalStartSpeedMultiplier * Mathf.Max(0.5f, Mathf.Min(1f, Mathf.Abs(WheelSpinRate)));
 				break;
 			case eValueDependsOn.Speed:
 			case eValueDependsOn.Constant:
-				main.startSpeedMultiplier = item2.mStartSpeedMultiplier * item2.mOriginalStartSpeedMultiplier;
+				main.startSpeedMultiplier = wheelParticles.mStartSpeedMultiplier * wheelParticles.mOriginalStartSpeedMultiplier;
 				break;
 			}
-			float num2 = 0f;
-			switch (item2.mOpacityDependsOn)
+			float opacity = 0f;
+			switch (wheelParticles.mOpacityDependsOn)
 			{
 			case eValueDependsOn.Speed:
 				// Body speed caps opacity at 0.9; mTouchingGround01 fades it out as the wheel
 				// leaves the ground.
-				num2 = Mathf.Min(0.9f, Mathf.Abs(GameManager.Instance.Bike.SpeedMS) * mTouchingGround01);
+				opacity = Mathf.Min(0.9f, Mathf.Abs(GameManager.Instance.Bike.SpeedMS) * mTouchingGround01);
 				break;
 			case eValueDependsOn.SpinRate:
-				num2 = Mathf.Min(1f, Mathf.Abs(WheelSpinRate) * 0.3f * mTouchingGround01);
+				opacity = Mathf.Min(1f, Mathf.Abs(WheelSpinRate) * 0.3f * mTouchingGround01);
 				break;
 			case eValueDependsOn.MaxOfSpeedAndSpinRate:
 			{
-				float a = Mathf.Min(0.9f, Mathf.Abs(GameManager.Instance.Bike.SpeedMS) * mTouchingGround01);
-				float b = Mathf.Min(1f, Mathf.Abs(WheelSpinRate) * 0.3f * mTouchingGround01);
-				num2 = Mathf.Max(a, b);
+				float speedOpacity = Mathf.Min(0.9f, Mathf.Abs(GameManager.Instance.Bike.SpeedMS) * mTouchingGround01);
+				float spinOpacity = Mathf.Min(1f, Mathf.Abs(WheelSpinRate) * 0.3f * mTouchingGround01);
+				opacity = Mathf.Max(speedOpacity, spinOpacity);
 				break;
 			}
 			case eValueDependsOn.Constant:
-				num2 = 1f;
+				opacity = 1f;
 				break;
 			}
-			num2 *= item2.mOpacityMultiplier;
+			opacity *= wheelParticles.mOpacityMultiplier;
 			// The renderer is turned off entirely when airborne or transparent, not just faded.
-			component.enabled = mTouchingGround01 > 0f && num2 > 0f;
-			component.material.SetFloat("_Opacity", num2);
-			component.material.SetColor("_GlobalTintColor", GameManager.Instance.CurrentSceneLighting.TintColor);
-			switch (item2.mEmissionRateDependsOn)
+			particleRenderer.enabled = mTouchingGround01 > 0f && opacity > 0f;
+			particleRenderer.material.SetFloat("_Opacity", opacity);
+			particleRenderer.material.SetColor("_GlobalTintColor", GameManager.Instance.CurrentSceneLighting.TintColor);
+			switch (wheelParticles.mEmissionRateDependsOn)
 			{
 			case eValueDependsOn.SpinRate:
 				// Emission scales with slip and contact, so a freely rolling or airborne wheel
 				// emits nothing.
-				emission.rateOverTimeMultiplier = Mathf.Abs(WheelSpinRate) * item2.mOriginalEmissionRateMultiplier * mTouchingGround01;
+				emission.rateOverTimeMultiplier = Mathf.Abs(WheelSpinRate) * wheelParticles.mOriginalEmissionRateMultiplier * mTouchingGround01;
 				break;
 			case eValueDependsOn.Constant:
-				emission.rateOverTimeMultiplier = item2.mOriginalEmissionRateMultiplier;
+				emission.rateOverTimeMultiplier = wheelParticles.mOriginalEmissionRateMultiplier;
 				break;
 			case eValueDependsOn.Speed:
 				// Ignores the prefab's original rate; km/h is used directly as particles per
@@ -311,43 +311,42 @@ public class WheelBase : MonoBehaviour
 			return;
 		}
 		mCollPoint = null;
-		RaycastHit2D[] array = Physics2D.CircleCastAll(base.transform.position, mWheelRadius, Vector2.down, 10f, LayerMask.GetMask("Floor"));
+		RaycastHit2D[] hits = Physics2D.CircleCastAll(base.transform.position, mWheelRadius, Vector2.down, 10f, LayerMask.GetMask("Floor"));
 		// Reset before the cast so a step with no hits leaves the wheel untouched and surface
 		// None.
 		mTouchingGround01 = 0f;
 		mSurfaceType = eSurfaceType.None;
-		if (array.Length > 0)
+		if (hits.Length > 0)
 		{
-			float num = float.MinValue;
-			float num3 = float.MaxValue;
-			RaycastHit2D[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			float bestNormalY = float.MinValue;
+			float nearestDistance = float.MaxValue;
+			for (int i = 0; i < hits.Length; i++)
 			{
-				RaycastHit2D raycastHit2D = array2[i];
+				RaycastHit2D raycastHit2D = hits[i];
 				// Takes a hit if it is nearer, or, when within 0.1 of the nearest so far, if its
 				// normal points more upward; this prefers flat ground over walls at the same
 				// distance.
-				if (!(raycastHit2D.distance < num3) && (!(raycastHit2D.distance - num3 < 0.1) || !(raycastHit2D.normal.y > num)))
+				if (!(raycastHit2D.distance < nearestDistance) && (!(raycastHit2D.distance - nearestDistance < 0.1) || !(raycastHit2D.normal.y > bestNormalY)))
 				{
 					continue;
 				}
-				num3 = raycastHit2D.distance;
+				nearestDistance = raycastHit2D.distance;
 				mCollPoint = raycastHit2D.point;
 				mHitNormal = raycastHit2D.normal;
 				mHitDistance = raycastHit2D.distance;
-				num = raycastHit2D.normal.y;
-				float num4 = 0.2f;
-				float num5 = mWheelRadius + num4;
-				if (raycastHit2D.distance > num5)
+				bestNormalY = raycastHit2D.normal.y;
+				float fadeDistance = 0.2f;
+				float fadeEndDistance = mWheelRadius + fadeDistance;
+				if (raycastHit2D.distance > fadeEndDistance)
 				{
 					mTouchingGround01 = 0f;
 				}
 				else if (raycastHit2D.distance > mWheelRadius)
 				{
-					float num6 = raycastHit2D.distance - mWheelRadius;
+					float distancePastRadius = raycastHit2D.distance - mWheelRadius;
 					// Contact fades linearly over 0.2 past the radius; e.g. radius 0.5 and
 					// distance 0.6 give 0.5.
-					mTouchingGround01 = 1f - num6 / num4;
+					mTouchingGround01 = 1f - distancePastRadius / fadeDistance;
 					mTouchingGround01 = Mathf.Min(1f, mTouchingGround01);
 					mTouchingGround01 = Mathf.Max(0f, mTouchingGround01);
 				}
