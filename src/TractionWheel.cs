@@ -59,11 +59,11 @@ public class TractionWheel : WheelBase
 
     private void Brake(float pBrake)
     {
-        float b = mBrakingTorque * BikeScript.BikeBrakes[GameManager.Instance.Bike.BikeType];
-        float v = Mathf.Abs(pBrake);
+        float brakeTorque = mBrakingTorque * BikeScript.BikeBrakes[GameManager.Instance.Bike.BikeType];
+        float brakeAmount = Mathf.Abs(pBrake);
 
-        myMotor.maxMotorTorque = b * v * v;
-        myMotor.motorSpeed = myMotor.motorSpeed * (1f - v);
+        myMotor.maxMotorTorque = brakeTorque * brakeAmount * brakeAmount;
+        myMotor.motorSpeed = myMotor.motorSpeed * (1f - brakeAmount);
         mHingeJointToAct.motor = myMotor;
         mHingeJointToAct.useMotor = myMotor.maxMotorTorque > 0;
     }
@@ -155,8 +155,8 @@ public class TractionWheel : WheelBase
             {
                 // Above 0.5 the speed factor falls off: at 0.5 it is 0.5, at 0.6 it is 0.3, and at
                 // 0.75 or more it is 0.
-                float newSpeed = Mathf.Min(1f, Mathf.Max(0f, 2f * (1f - mWheelieAngle01 - 0.25f)));
-                myMotor.motorSpeed *= newSpeed;
+                float speedFactor = Mathf.Min(1f, Mathf.Max(0f, 2f * (1f - mWheelieAngle01 - 0.25f)));
+                myMotor.motorSpeed *= speedFactor;
             }
 
             mHingeJointToAct.motor = myMotor;
