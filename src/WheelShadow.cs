@@ -49,30 +49,30 @@ public class WheelShadow : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 vector = mWheelObj.transform.position + Offset;
+		Vector3 shadowPos = mWheelObj.transform.position + Offset;
 		Color color = GetComponent<SpriteRenderer>().color;
-		float originalScaleX = OriginalScaleX;
+		float scaleX = OriginalScaleX;
 		if (mWheelObj.mCollPoint.HasValue)
 		{
-			vector = mWheelObj.mCollPoint.Value;
+			shadowPos = mWheelObj.mCollPoint.Value;
 			base.transform.rotation = Quaternion.FromToRotation(Vector3.up, new Vector3(mWheelObj.mHitNormal.Value.x, mWheelObj.mHitNormal.Value.y, 0f));
 			// Alpha is 1 at zero distance and reaches 0 once the cast distance is 1 or more.
 			color.a = Mathf.Max(0f, Mathf.Min(1f, 1f - mWheelObj.mHitDistance.Value));
-			float num = Mathf.Abs(Mathf.Atan2(mWheelObj.mHitNormal.Value.x, mWheelObj.mHitNormal.Value.y) * 57.29578f);
-			float num2 = 45f;
+			float slopeDeg = Mathf.Abs(Mathf.Atan2(mWheelObj.mHitNormal.Value.x, mWheelObj.mHitNormal.Value.y) * 57.29578f);
+			float maxSlopeDeg = 45f;
 			// Narrows the shadow on slopes; e.g. a 22.5° slope gives half width, and from there up
 			// it stays at half.
-			originalScaleX = OriginalScaleX * Mathf.Max(0.5f, Mathf.Min(1f, (num2 - num) / num2));
+			scaleX = OriginalScaleX * Mathf.Max(0.5f, Mathf.Min(1f, (maxSlopeDeg - slopeDeg) / maxSlopeDeg));
 		}
 		else
 		{
 			color.a = 0f;
 		}
-		base.transform.position = vector;
-		base.transform.localScale = new Vector3(originalScaleX, base.transform.localScale.y, base.transform.localScale.z);
+		base.transform.position = shadowPos;
+		base.transform.localScale = new Vector3(scaleX, base.transform.localScale.y, base.transform.localScale.z);
 		GetComponent<SpriteRenderer>().color = color;
 		// Other code can read whether this wheel's shadow is showing and where.
 		mWheelObj.mWheelShadowVisible = color.a > 0f;
-		mWheelObj.mWheelShadowWorldPos = vector;
+		mWheelObj.mWheelShadowWorldPos = shadowPos;
 	}
 }
