@@ -57,8 +57,7 @@ public class RiderVitalPartCollision : MonoBehaviour
             if (mOuchSounds.Count > 0)
             {
                 // Ouch sounds take turns so that repeated hits do not always play the same clip.
-                int index = mLastOuchSoundIdx;
-                mOuchSounds[index].Play();
+                mOuchSounds[mLastOuchSoundIdx].Play();
 
                 ++mLastOuchSoundIdx;
                 if (mLastOuchSoundIdx >= mOuchSounds.Count)
