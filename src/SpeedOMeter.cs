@@ -78,13 +78,13 @@ public class SpeedOMeter : MonoBehaviour
     /// </summary>
     public void RefreshRaceTimeLabel()
         {
-        float tempMillisecs = GameManager.Instance.mRaceTimeSeconds;
+        float raceTimeSeconds = GameManager.Instance.mRaceTimeSeconds;
 
         int mins;
         int seconds;
         int tenths;
         int hundredths;
-        TimingStage.SplitTotalSeconds(tempMillisecs, out mins, out seconds, out tenths, out hundredths);
+        TimingStage.SplitTotalSeconds(raceTimeSeconds, out mins, out seconds, out tenths, out hundredths);
 
         mTextTime.text = string.Format("{0}:{1}:{2}", seconds.ToString("00"), tenths.ToString("00"), hundredths.ToString("00"));
         }
