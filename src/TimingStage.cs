@@ -155,15 +155,15 @@ public class TimingStage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Splits num into decimal digits, least significant first, padded to at least two entries: 7
+	/// Splits pNumber into decimal digits, least significant first, padded to at least two entries: 7
 	/// gives [7,0] and 123 gives [3,2,1]. Zero or a negative number skips the loop and gives [0,0].
 	/// Callers read only indexes 0 and 1, so only the last two digits of larger values are shown.
 	/// </summary>
-	int[] GetIntArray(int num){
+	int[] GetIntArray(int pNumber){
 		List<int> listOfInts = new List<int>();
-		while (num > 0){
-			listOfInts.Add(num % 10);
-			num = num / 10;
+		while (pNumber > 0){
+			listOfInts.Add(pNumber % 10);
+			pNumber = pNumber / 10;
 		}
 		if(listOfInts.Count == 0){
 			listOfInts.Add(0);
@@ -176,8 +176,8 @@ public class TimingStage : MonoBehaviour {
 	}
 	
 	void SetSpriteColor(GameObject pObj, Color pColor){
-		SpriteRenderer pRend = pObj.GetComponent<SpriteRenderer>();
-		pRend.color = pColor;
+		SpriteRenderer spriteRenderer = pObj.GetComponent<SpriteRenderer>();
+		spriteRenderer.color = pColor;
 	}
 
 	/// <summary>
@@ -185,8 +185,8 @@ public class TimingStage : MonoBehaviour {
 	/// already be filled by Start, or the dictionary lookup throws.
 	/// </summary>
 	void SetSpriteDigit(int pDigit, GameObject pObj, Color pColor){
-		SpriteRenderer pRend = pObj.GetComponent<SpriteRenderer>();
-		pRend.color = pColor;
+		SpriteRenderer spriteRenderer = pObj.GetComponent<SpriteRenderer>();
+		spriteRenderer.color = pColor;
 		switch(pDigit){
 			case 0:
 			case 1:
@@ -198,11 +198,10 @@ public class TimingStage : MonoBehaviour {
 			case 7:
 			case 8:
 			case 9:
-				eDigitType type = (eDigitType)pDigit;
-				pRend.sprite = Textures[type];
+				spriteRenderer.sprite = Textures[(eDigitType)pDigit];
 				break;
 			default:
-				pRend.sprite = Textures[eDigitType._Equal];
+				spriteRenderer.sprite = Textures[eDigitType._Equal];
 				break;
 		}
 		
