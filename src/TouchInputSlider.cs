@@ -36,7 +36,7 @@ public class TouchInputSlider : MonoBehaviour
     float? GetValue01FromTouchPoint(Rect screenRect, Vector2 pPt)
         {
         float halfWidth = screenRect.width / 2.0f;
-        float value = 0;
+        float axisValue = 0;
         
         // Points up to half a width beyond the right edge still count, and there is no left or
         // vertical bound.
@@ -47,18 +47,18 @@ public class TouchInputSlider : MonoBehaviour
                 {
                 float deltaX = pPt.x - (screenRect.x + halfWidth);
 
-                value = deltaX > 0 ? 1 : -1;
+                axisValue = deltaX > 0 ? 1 : -1;
 
-                return value;
+                return axisValue;
                 }
 
             float delta = pPt.x - (screenRect.x + halfWidth);
 
             // The value is clamped, so a point half a width from the centre gives 1, and a quarter
             // width gives 0.5.
-            value = Mathf.Max(-1, Mathf.Min(1, delta / halfWidth));
+            axisValue = Mathf.Max(-1, Mathf.Min(1, delta / halfWidth));
 
-            return value;
+            return axisValue;
             }
 
         return null;
@@ -86,8 +86,7 @@ public class TouchInputSlider : MonoBehaviour
         // an overlay canvas.
         Rect screenRect = new Rect(worldCorners[0], worldCorners[2] - worldCorners[0]);
 
-        float value = 0;
-        float halfWidth = screenRect.width / 2.0f;
+        float axisValue = 0;
 
         bool anyTouch = false;
 
@@ -98,7 +97,7 @@ public class TouchInputSlider : MonoBehaviour
 
             if (res.HasValue)
                 {
-                value = res.Value;
+                axisValue = res.Value;
                 anyTouch = true;
                 break;
                 }
@@ -116,13 +115,13 @@ public class TouchInputSlider : MonoBehaviour
 
                 if (res.HasValue)
                     {
-                    value = res.Value;
+                    axisValue = res.Value;
                     }
                 }
             }
 
         // touch input detected: add it to the values list
-        GameInput.TouchInputValues.Add(Action, value);
+        GameInput.TouchInputValues.Add(Action, axisValue);
 
         // rotate joystick
         JoystickImage.transform.rotation = Quaternion.Euler(0, 0, GameInput.GetAxis(Action) * -70);
