@@ -31,8 +31,7 @@ public class TouchInputSlider01 : MonoBehaviour
     // Return null if input not inside rect
     float? GetValue01FromTouchPoint(Rect screenRect, Vector2 pPt)
     {
-        // Overwritten before every return, so this starting value never reaches a caller.
-        float retValue01 = screenRect.width/2.0f;
+        float retValue01;
         float verticalInset = 50.0f;
         float horizontalInset = 50.0f;
 
@@ -43,13 +42,13 @@ public class TouchInputSlider01 : MonoBehaviour
             pPt.y > (screenRect.yMin - verticalInset) &&
             pPt.y < (screenRect.yMax + verticalInset))
         {
-            float binaryButtonWithPercentGame = 0.0f;
+            float binaryButtonWidth = 0.0f;
             if (HasBinaryButton)
             {
                 // The rightmost 37% of the width is the binary button, and any touch there reads
                 // as a full 1.
-                binaryButtonWithPercentGame = screenRect.width * 0.37f;
-                float binaryButtonX = screenRect.xMax - binaryButtonWithPercentGame;
+                binaryButtonWidth = screenRect.width * 0.37f;
+                float binaryButtonX = screenRect.xMax - binaryButtonWidth;
 
                 if (pPt.x > binaryButtonX)
                 {
@@ -61,7 +60,7 @@ public class TouchInputSlider01 : MonoBehaviour
             // The value is scaled over the width left of the binary button and clamped to 0..1.
             // Example: a 200-wide rect with the button gives 126 usable units, so a touch at x
             // offset 63 reads 0.5, and one in the left inset reads 0.
-            retValue01 = Mathf.Max(0.0f, Mathf.Min(1.0f, xInsideRect / (screenRect.width-binaryButtonWithPercentGame)));
+            retValue01 = Mathf.Max(0.0f, Mathf.Min(1.0f, xInsideRect / (screenRect.width-binaryButtonWidth)));
             return retValue01;
         }
 
