@@ -40,7 +40,6 @@ public class Triangulator
         // If 2*nv attempts pass without clipping an ear, the polygon has none (degenerate or
         // self-intersecting), and the triangles found so far are returned.
         int count = 2 * nv;
-        int m = 0;
         int s=0, t=0;
         for (int v = nv - 1; nv > 2; ) 
         {
@@ -66,7 +65,6 @@ public class Triangulator
                 indices.Add(a);
                 indices.Add(b);
                 indices.Add(c);
-                m++;
 
                 // Removes the ear tip v from V by shifting later slots down.
                 for (int i = v, j = v + 1; j < nv; i++, j++)
