@@ -3,7 +3,7 @@ using UnityEngine;
 // This script give the animators random start positions according to its frame count.
 public class WakeUpAnimationStartTime : MonoBehaviour
 {
-    Animator self;
+    Animator animator;
     bool animatorHasSpeedParam;
     public bool UseRandomStartTime = true;
     [Range(0,1)]
@@ -16,9 +16,9 @@ public class WakeUpAnimationStartTime : MonoBehaviour
     void Awake()
     {
         // find the animator component attached to the same game object or a parent
-        self = GetComponentInParent<Animator>();
+        animator = GetComponentInParent<Animator>();
         animatorHasSpeedParam = false;
-        foreach (AnimatorControllerParameter p in self.parameters)
+        foreach (AnimatorControllerParameter p in animator.parameters)
         {
             if (p.name == "Speed")
             {
@@ -31,10 +31,10 @@ public class WakeUpAnimationStartTime : MonoBehaviour
     public void SetTimeForCurrentClip(float percent, float pSpeed, int layer=0)
     {
         // Uses an Animator on this object or a parent when none is cached.
-        if (self == null)
-            self = GetComponentInParent<Animator>();
+        if (animator == null)
+            animator = GetComponentInParent<Animator>();
 
-        AnimatorClipInfo[] clipInfo = self.GetCurrentAnimatorClipInfo(layer);
+        AnimatorClipInfo[] clipInfo = animator.GetCurrentAnimatorClipInfo(layer);
         if (clipInfo.Length > 0)
         {
             // Only the first clip playing on the layer is used.
@@ -43,13 +43,13 @@ public class WakeUpAnimationStartTime : MonoBehaviour
             // Speed is set only when the controller declares it, so controllers without it still
             // work.
             if (animatorHasSpeedParam)
-                self.SetFloat("Speed", pSpeed);
+                animator.SetFloat("Speed", pSpeed);
 
 
             // hack to solve "child does not exist error" for bone scripts being destroyed at loads like VertexGoAwayScript player_chest (rot).
             try
             {
-                self.Play(clip.name, layer, percent);
+                animator.Play(clip.name, layer, percent);
             }
             catch 
             {
