@@ -497,15 +497,15 @@ public class UserProgress
         if (timecountersRoot != null)
         {
             string lKey = pSceneName + "_RecordTimes";
-            string lOnlyOnePlayerPrefs = string.Empty;
+            string lSavedTimesStr = string.Empty;
             if (ZPlayerPrefs.HasKey(lKey))
-                lOnlyOnePlayerPrefs = ZPlayerPrefs.GetString(lKey);
+                lSavedTimesStr = ZPlayerPrefs.GetString(lKey);
             else if (ZPlayerPrefs.HasKey(lKey, false))
-                lOnlyOnePlayerPrefs = ZPlayerPrefs.GetString(lKey, false);
+                lSavedTimesStr = ZPlayerPrefs.GetString(lKey, false);
 
             float[] lTimes = null;
-            if (!string.IsNullOrEmpty(lOnlyOnePlayerPrefs))
-                lTimes = TimesFromString(lOnlyOnePlayerPrefs);
+            if (!string.IsNullOrEmpty(lSavedTimesStr))
+                lTimes = TimesFromString(lSavedTimesStr);
 
             TimingStage[] lStages = timecountersRoot.transform.GetComponentsInChildren<TimingStage>();
 
