@@ -50,17 +50,17 @@ public class WheelBase : MonoBehaviour
 		/// Captures the prefab's own size, start speed, emission rate and colour so later scaling
 		/// multiplies these originals instead of compounding on already-scaled values.
 		/// </summary>
-		public WheelParticles(ParticleSystem particles, Vector3 vec, float pSizeMultiplier, float? pRandomSizeVariation, float pEmissionSpeedMultiplier, ParticleSystem.MinMaxGradient? pParticleColorOverride = default(ParticleSystem.MinMaxGradient?), float pOpacityMultiplier = 1f, eValueDependsOn pOpacityDependsOn = eValueDependsOn.SpinRate, eValueDependsOn pEmissionRateDependsOn = eValueDependsOn.Constant, eValueDependsOn pStartSpeedDependsOn = eValueDependsOn.Constant)
+		public WheelParticles(ParticleSystem particles, Vector3 pOffset, float pSizeMultiplier, float? pRandomSizeVariation, float pStartSpeedMultiplier, ParticleSystem.MinMaxGradient? pParticleColorOverride = default(ParticleSystem.MinMaxGradient?), float pOpacityMultiplier = 1f, eValueDependsOn pOpacityDependsOn = eValueDependsOn.SpinRate, eValueDependsOn pEmissionRateDependsOn = eValueDependsOn.Constant, eValueDependsOn pStartSpeedDependsOn = eValueDependsOn.Constant)
 		{
 			mParticles = particles;
-			mOffset = vec;
+			mOffset = pOffset;
 			mOriginalSizeMultiplier = particles.main.startSizeMultiplier;
 			mSizeMultiplier = pSizeMultiplier;
 			mRandomSizeVariation = pRandomSizeVariation;
 			mOriginalStartSpeedMultiplier = particles.main.startSpeedMultiplier;
 			mOriginalEmissionRateMultiplier = particles.emission.rateOverTimeMultiplier;
 			mOriginalParticleColor = particles.main.startColor;
-			mStartSpeedMultiplier = pEmissionSpeedMultiplier;
+			mStartSpeedMultiplier = pStartSpeedMultiplier;
 			mParticleColorOverride = pParticleColorOverride;
 			mOpacityMultiplier = pOpacityMultiplier;
 			mOpacityDependsOn = pOpacityDependsOn;
