@@ -33,7 +33,7 @@ public class TouchInputSlider : MonoBehaviour
     /// Returns -1 to 1 from the point's horizontal offset to the rect centre, or null when the
     /// point is too far right.
     /// </summary>
-    float? GetValue01FromTouchPoint(Rect screenRect, Vector2 pPt)
+    float? GetValueFromTouchPoint(Rect screenRect, Vector2 pPt)
         {
         float halfWidth = screenRect.width / 2.0f;
         float axisValue = 0;
@@ -93,7 +93,7 @@ public class TouchInputSlider : MonoBehaviour
         // Only the first touch that fits is used.
         foreach (Touch touch in Input.touches)
             {
-            float? res = GetValue01FromTouchPoint(screenRect, touch.position);
+            float? res = GetValueFromTouchPoint(screenRect, touch.position);
 
             if (res.HasValue)
                 {
@@ -111,7 +111,7 @@ public class TouchInputSlider : MonoBehaviour
             if (Input.GetMouseButton(0))
                 {
                 // check the mouse position
-                float? res = GetValue01FromTouchPoint(screenRect, Input.mousePosition);
+                float? res = GetValueFromTouchPoint(screenRect, Input.mousePosition);
 
                 if (res.HasValue)
                     {
