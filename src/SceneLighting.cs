@@ -10,41 +10,41 @@ public class SceneLighting : MonoBehaviour
 
     public eDayTime DayTime;
 
-	public static Shader mDayLightMaterial = null;
-	public static Shader mNightTimeMaterial = null;
+	public static Shader mDayLightShader = null;
+	public static Shader mNightTimeShader = null;
 
     public Color            TintColor = Color.white;
     public Color            AmbientColor = Color.black;
 
-    public Shader CurrentMaterial
+    public Shader CurrentShader
     {
         get
         {
 			switch (DayTime)
 			{
 				case eDayTime.Day:
-					if (object.ReferenceEquals(mDayLightMaterial, null))
+					if (object.ReferenceEquals(mDayLightShader, null))
 					{
-						mDayLightMaterial = Resources.Load<Shader>("Materials/DayLightShader");
+						mDayLightShader = Resources.Load<Shader>("Materials/DayLightShader");
 					}
-					return mDayLightMaterial;
+					return mDayLightShader;
 
 				case eDayTime.Night:
-					if (object.ReferenceEquals(mNightTimeMaterial, null))
+					if (object.ReferenceEquals(mNightTimeShader, null))
 					{
-						mNightTimeMaterial = Resources.Load<Shader>("Materials/NightTimeShader");
+						mNightTimeShader = Resources.Load<Shader>("Materials/NightTimeShader");
 					}
-					return mNightTimeMaterial;
+					return mNightTimeShader;
 			}
 
            
 
             // Default 
-			if (object.ReferenceEquals(mDayLightMaterial, null))
+			if (object.ReferenceEquals(mDayLightShader, null))
 			{
-				mDayLightMaterial = Resources.Load<Shader>("Materials/DayLightShader");
+				mDayLightShader = Resources.Load<Shader>("Materials/DayLightShader");
 			}
-			return mDayLightMaterial;
+			return mDayLightShader;
         }
     }
 	

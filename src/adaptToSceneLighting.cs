@@ -21,7 +21,7 @@ public class AdaptToSceneLighting : MonoBehaviour {
 	void AdaptSpriteRenderer(SpriteRenderer pSpriteRenderer){
 		// Reading .material gives this renderer its own material instance, so the shader and
 		// colors change only this sprite.
-		pSpriteRenderer.material.shader = GameManager.Instance.CurrentSceneLighting.CurrentMaterial;
+		pSpriteRenderer.material.shader = GameManager.Instance.CurrentSceneLighting.CurrentShader;
 		pSpriteRenderer.material.SetColor("_Color",GameManager.Instance.CurrentSceneLighting.TintColor);
 		pSpriteRenderer.material.SetColor("_AmbientColor",GameManager.Instance.CurrentSceneLighting.AmbientColor);
 	}
