@@ -571,7 +571,7 @@ public class GameManager : UnityEngine.Object
 	{
 		if (CurrentWorldMapLocation < LastWorldMapLocation)
 		{
-			CurrentWorldMapLocation = (WorldMap.eLocation)((int)(CurrentWorldMapLocation) + 1);
+			CurrentWorldMapLocation = CurrentWorldMapLocation + 1;
 		}
 	}
 
@@ -579,7 +579,7 @@ public class GameManager : UnityEngine.Object
 	{
 		if (CurrentWorldMapLocation > FirstWorldMapLocation)
 		{
-			CurrentWorldMapLocation = (WorldMap.eLocation)((int)(CurrentWorldMapLocation) - 1);
+			CurrentWorldMapLocation = CurrentWorldMapLocation - 1;
 		}
 	}
 
